@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DugmiciLevo : MonoBehaviour {
+	public Camera HUDCamera; //HUD kamera
+	// Use this for initialization
+	void Start () {
+		// Pins this object's x to the left screen edge in HUD camera world space.
+		float ekranSirina_world = HUDCamera.ScreenToWorldPoint(new Vector3(0,0,0)).x;
+		
+		transform.position = new Vector3(ekranSirina_world,transform.position.y,transform.position.z);
+	}
+	
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component has no behaviour of its own.
+/// </summary>
+public class SviranjeKlaviraSoba : MonoBehaviour {
+
+    void Start(){
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,65 @@
+using System.Xml;
+using System.Xml.Schema;
+using UnityEngine;
+using ArabicSupport;
+public class XMLFood : MonoBehaviour {
+
+	public Font Normalan, thaiFont;
+
+	public Material NormalanMat, ThaiMat;
+	public TextMesh[] Tekstovi;
+ 
+	private TextAsset aset;
+	
+	void Awake () {
+		PromeniJezik();
+	}
+	
+	public void PromeniJezik()
+	{
+		for(var i = 0; i<Tekstovi.Length;i++)
+        {
+            if(PlayerPrefs.GetString("jezik") == "Tajlandski")
+            {
+                Tekstovi[i].font = thaiFont;
+                Tekstovi[i].GetComponent<Renderer>().material = ThaiMat;
+            }
+            else
+            {
+                Tekstovi[i].font = Normalan;
+                Tekstovi[i].GetComponent<Renderer>().material = NormalanMat;
+            }
+        }
+            string odabraniJezik = PlayerPrefs.GetString("jezik","Engleski");
+            
+
+            aset =  (TextAsset)Resources.Load("Lokalizacija/Interfejs/"+odabraniJezik);
+           
+            XmlDocument Xdoc = new XmlDocument();
+            Xdoc.LoadXml(aset.ToString());
+            int c = Xdoc.FirstChild.ChildNodes.Count;
+             XmlNode trenutni = Xdoc.FirstChild;
+        
+            // Same fixed positions as XMLMini, except the fifth text uses child 111 instead of
+            // 110.
+            Tekstovi[0].text = trenutni.ChildNodes[106].InnerText;
+            Tekstovi[1].text = trenutni.ChildNodes[107].InnerText;
+            Tekstovi[2].text = trenutni.ChildNodes[108].InnerText;
+            Tekstovi[3].text = trenutni.ChildNodes[109].InnerText;
+            Tekstovi[4].text = trenutni.ChildNodes[111].InnerText;
+            Tekstovi[5].text = trenutni.ChildNodes[162].InnerText;
+
+            if(PlayerPrefs.GetString("jezik") == "Arapski")
+            SrediArapski();
+    }
+
+    public void SrediArapski()
+    {
+        
+            // Only the first five texts get Arabic shaping.
+            for(int i=0;i<5;i++)
+            {
+                    Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text);
+            }
+    }
+}
