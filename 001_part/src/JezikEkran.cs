@@ -97,7 +97,7 @@ public class JezikEkran : MonoBehaviour {
 		
 		// The in-memory language is set before the parser reloads, and the choice is persisted so
 		// the next OnEnable highlights it.
-		XMLParser.jezik = ImenaLok[jezikBroj];
+		xmlParser.jezik = ImenaLok[jezikBroj];
 		
 		PlayerPrefs.SetString("jezik", ImenaLok[jezikBroj]);
 		Debug.Log("Menja jezik na: " + ImenaLok[jezikBroj]);

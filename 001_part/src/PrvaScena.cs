@@ -4,7 +4,7 @@ public class PrvaScena : MonoBehaviour {
 
 	public GameObject loaderGame;
 	
-	public xmlPrvaScena xml;
+	public XMLMini xml;
 	
 	private bool krenuoUcitavanje;
 

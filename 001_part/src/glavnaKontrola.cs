@@ -9,7 +9,7 @@ using System.Collections;
 public class glavnaKontrola : MonoBehaviour {
     //public variables
 
-    public KontrolaZvuka pustiZvuk;
+    public KontrolaZvukaBubble pustiZvuk;
 
     /// <summary>
     /// Hearts are hidden from index 0 upward, one per miss; at most five entries are ever touched.
@@ -432,7 +432,7 @@ public class glavnaKontrola : MonoBehaviour {
       upaljenaPauza = true;
       pauzaEkran.SetActive(true);
       
-      pustiZvuk.PauzirajPozadinskuMuziku();
+      pustiZvuk.PauzirajPozadinsku();
 
     //stopiramo igricu
     Time.timeScale = 0;
@@ -676,7 +676,7 @@ public class glavnaKontrola : MonoBehaviour {
                 if (upaljenaPauza)
                 {
                     // Music is paused again on resume, since the player must unpause explicitly.
-                    pustiZvuk.PauzirajPozadinskuMuziku();
+                    pustiZvuk.PauzirajPozadinsku();
                 }
                   
 

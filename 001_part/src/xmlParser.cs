@@ -13,6 +13,7 @@ public class xmlParser : MonoBehaviour {
 	public tipStora verzijaStora;
 
 	public static string LevelText = "Level";
+	public static string jezik;
 	
 	public TextMesh[] Tekstovi; //svi tekstovi sa scene!
 	

@@ -1,0 +1,3 @@
+public enum tipItema {
+	none, dnevnaPaket, kuhinjaPaket, kupatiloPaket, spavacaPaket, frizideriKuhinja, kapaDress, ociDress, naocareDress, outfitDress, food
+}
