@@ -32,7 +32,7 @@ namespace UnityEngine
 			objekti.Clear(); korutine.Clear(); pozivi.Clear(); zaUnistenje.Clear(); scene.Clear();
 			scenaZaUcitavanje = null; asinhrono = null;
 			Log.Clear(); Errors.Clear();
-			Time.Reset(); Input.Reset(); Physics.Reset(); Screen.Reset();
+			Time.Reset(); Input.Reset(); Physics.Reset(); Screen.Reset(); Social.Reset(); GooglePlayGames.PlayGamesPlatform.Reset();
 			Application.Reset(dataFolder);
 			AndroidJavaObject.Calls.Clear();
 			PlayerPrefs.Reload();
