@@ -64,8 +64,7 @@ public class SkriptaZaPauzu : MonoBehaviour {
 			Ray ray=cam.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out hit)){
 				if(hit.transform == restartButton.transform){
-					// Restartuj returns void, so StartCoroutine by name finds no coroutine here.
-					StartCoroutine("Restartuj");
+					Restartuj();
 				}else  if(hit.transform == resumeButton.transform){	
 					Resume();
 				}else  if(hit.transform == CrownButton.transform){	
