@@ -1,0 +1,173 @@
+// Mini-game scenes whose game controller is not in the code: spikes, jump, Mastermind, tic-tac-toe (J48-J51).
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Scene pieces these mini-games share: the camera, buttons with colliders, a tap, label rows.</summary>
+public abstract class ScenaIgrice : Pomoc
+{
+	protected static Camera Kamera(string ime = "Main Camera")
+	{
+		var g = new GameObject(ime) { tag = "MainCamera" };
+		g.transform.position = new Vector3(0, 0, -10);
+		return g.AddComponent<Camera>();
+	}
+	protected static GameObject Dugme(GameObject g, float x, float y = 0)
+	{
+		g.AddComponent<BoxCollider>();
+		g.transform.position = new Vector3(x, y, 0);
+		return g;
+	}
+	protected static void Tapni(Camera kamera, GameObject g)
+	{
+		Input.Press(kamera.WorldToScreenPoint(g.transform.position));
+		Engine.Frame();
+		Input.Release();
+		Engine.Frame();
+	}
+	protected static TextMesh[] Tekstovi(int n)
+	{
+		return Enumerable.Range(0, n).Select(i => { var g = new GameObject("Tekst" + i); g.AddComponent<MeshRenderer>(); return g.AddComponent<TextMesh>(); }).ToArray();
+	}
+	protected static T SaTekstovima<T>(int n, out TextMesh[] t) where T : MonoBehaviour
+	{
+		var g = new GameObject(typeof(T).Name);
+		g.SetActive(false);
+		var c = g.AddComponent<T>();
+		t = Tekstovi(n);
+		typeof(T).GetField("Tekstovi").SetValue(c, t);
+		g.SetActive(true);
+		return c;
+	}
+}
+
+public class MiniIgreBezKontroleraTest : ScenaIgrice
+{
+	static readonly Color[] boje = Enumerable.Range(0, 25).Select(i => new Color(i / 25f, 0.5f, 1 - i / 25f)).ToArray();
+
+	menjanjePozadineKamere Spikes(out Camera kamera, out Renderer[] prepreke)
+	{
+		kamera = Kamera();
+		prepreke = new[] { "prepreka", "gore", "dole", "ostaleprepreke" }
+			.Select(t => { var g = new GameObject("Prepreka") { tag = t }; return (Renderer)g.AddComponent<MeshRenderer>(); }).ToArray();
+		Napravi<menjanjePozadinePrepreka>("Prepreke").boja = boje;
+		var pozadina = Napravi<menjanjePozadineKamere>("Pozadina");
+		pozadina.boja = boje;
+		pozadina.kamera = kamera;
+		return pozadina;
+	}
+
+	[Fact]
+	public void SpikesBackgroundAndObstaclesFadeToTheNextColourAndPiecesStickToTheEdges()
+	{
+		var levo = Napravi<zalepiLevo>("LeviDeo");
+		var desno = Napravi<zalepiDesno>("DesniDeo");
+		levo.transform.position = desno.transform.position = new Vector3(1, 2, 0);
+		var pozadina = Spikes(out var kamera, out var prepreke);
+		levo.GlavnaKamera = desno.GlavnaKameran = kamera;
+		Engine.Frame();
+		pozadina.SendMessage("PromeniBojuPozadine", 1);
+		Engine.Seconds(0.5f);
+		Assert.NotEqual(boje[2], kamera.backgroundColor);
+		Engine.Seconds(0.6f);
+		Assert.Equal(boje[2], kamera.backgroundColor);
+		Assert.All(prepreke, r => Assert.Equal(boje[2], r.material.color));
+		Assert.False(pozadina.promeniBoju);
+		Assert.Equal(0f, kamera.WorldToScreenPoint(levo.transform.position).x, 2);
+		Assert.Equal(Screen.width, kamera.WorldToScreenPoint(desno.transform.position).x, 2);
+		Assert.Equal(2f, levo.transform.position.y);
+	}
+
+	[Fact]
+	public void SpikesPaletteWrapsAfter24FadesAndObstaclesTaggedLaterKeepTheirColour()
+	{
+		var pozadina = Spikes(out var kamera, out var prepreke);
+		Engine.Frame();
+		var kasnije = new GameObject("Kasnije") { tag = "prepreka" }.AddComponent<MeshRenderer>();
+		for (int i = 0; i < 24; i++) pozadina.PromeniBojuPozadine(0);
+		Engine.Seconds(1.1f);
+		Assert.Equal(boje[1], kamera.backgroundColor);
+		Assert.Equal(boje[1], prepreke[0].material.color);
+		Assert.Equal(Color.white, kasnije.material.color);
+	}
+
+	PauzaJump Jump(out Camera kamera, out GameObject hud)
+	{
+		kamera = Kamera();
+		hud = new GameObject("HUD");
+		var meni = new GameObject("PauzaMeni");
+		var pauza = meni.AddComponent<PauzaJump>();
+		pauza.HUD = hud;
+		pauza.loader = new GameObject("loader");
+		pauza.loader.SetActive(false);
+		foreach (var (ime, x) in new[] { ("ResumeDugme", -1.5f), ("RestartDugme", 0f), ("ExitDugme", 1.5f) })
+			Dugme(new GameObject(ime), x).transform.parent = meni.transform;
+		new GameObject("kobeGlavni").AddComponent<Pudla>().PauzaMeni = meni;
+		hud.SetActive(false);
+		Time.timeScale = 0;
+		return pauza;
+	}
+
+	[Fact]
+	public void JumpPauseMenuResumesThroughTheDogAndExitsToTheLoader()
+	{
+		var pauza = Jump(out var kamera, out var hud);
+		Pudla.Mrtav = true;
+		Tapni(kamera, GameObject.Find("ResumeDugme"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(hud.activeSelf);
+		Assert.False(pauza.gameObject.activeSelf);
+		pauza.gameObject.SetActive(true);
+		Tapni(kamera, GameObject.Find("ExitDugme"));
+		Engine.Frame();
+		Assert.True(pauza.loader.activeSelf);
+		Assert.False(Pudla.Mrtav);
+	}
+
+	[Fact]
+	public void JumpRestartReloadsTheSceneAliveAndBackResumes()
+	{
+		int izgradnje = 0;
+		Engine.RegisterScene(6, () => { izgradnje++; Jump(out _, out _); });
+		Application.LoadLevel(6);
+		Engine.Frame();
+		Input.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Input.ReleaseKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(GameObject.Find("PauzaMeni"));
+		GameObject.Find("kobeGlavni").GetComponent<Pudla>().PauzaMeni.SetActive(true);
+		Pudla.Mrtav = true;
+		Tapni(Camera.main, GameObject.Find("RestartDugme"));
+		Engine.Frame();
+		Assert.Equal(2, izgradnje);
+		Assert.False(Pudla.Mrtav);
+		Assert.Equal(6, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void MastermindDifficultyAndTicTacToeLabelsComeFromTheChosenLanguage()
+	{
+		PlayerPrefs.SetString("jezik", "Engleski");
+		SaTekstovima<XMLMastermind2>(5, out var tezine);
+		Assert.Equal(new[] { "Easy", "Easy", "Medium", "Medium", "Hard" }, tezine.Select(t => t.text));
+		SaTekstovima<IksOksXML>(9, out var iksOks);
+		Assert.Equal(new[] { "Win", "Lose", "Draw", "Victory", "142", "142", "143", "143", "144" }, iksOks.Select(t => t.text));
+		SaTekstovima<XMLMastermind>(29, out var master);
+		Assert.Equal("118", master[2].text);
+		Assert.Equal("162", master[28].text);
+		SaTekstovima<XMLSpikes>(7, out var spikes);
+		Assert.Equal("jump the spikes?", spikes[5].text);
+		SaTekstovima<XMLJump>(9, out var jump);
+		Assert.Equal("156", jump[5].text);
+	}
+
+	[Fact]
+	public void MastermindDifficultyLabelsHaveNoDefaultLanguage()
+	{
+		SaTekstovima<XMLMastermind2>(5, out var tezine);
+		Assert.All(tezine, t => Assert.Equal("", t.text));
+		Assert.Contains(Engine.Errors, e => e.Contains("NullReferenceException"));
+	}
+}
