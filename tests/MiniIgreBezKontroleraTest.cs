@@ -1,9 +1,9 @@
-// Mini-game scenes whose game controller is not in the code: spikes, jump, Mastermind, tic-tac-toe (J48-J51).
+// Mini-game scenes whose game controller is not in the code: spikes, jump, Mastermind (J48-J50; their labels are in LokalizacijaTest).
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Scene pieces these mini-games share: the camera, buttons with colliders, a tap, label rows.</summary>
+/// <summary>Scene pieces these mini-games share: the camera, buttons with colliders, a tap.</summary>
 public abstract class ScenaIgrice : Pomoc
 {
 	protected static Camera Kamera(string ime = "Main Camera")
@@ -24,20 +24,6 @@ public abstract class ScenaIgrice : Pomoc
 		Engine.Frame();
 		Input.Release();
 		Engine.Frame();
-	}
-	protected static TextMesh[] Tekstovi(int n)
-	{
-		return Enumerable.Range(0, n).Select(i => { var g = new GameObject("Tekst" + i); g.AddComponent<MeshRenderer>(); return g.AddComponent<TextMesh>(); }).ToArray();
-	}
-	protected static T SaTekstovima<T>(int n, out TextMesh[] t) where T : MonoBehaviour
-	{
-		var g = new GameObject(typeof(T).Name);
-		g.SetActive(false);
-		var c = g.AddComponent<T>();
-		t = Tekstovi(n);
-		typeof(T).GetField("Tekstovi").SetValue(c, t);
-		g.SetActive(true);
-		return c;
 	}
 }
 
@@ -147,26 +133,13 @@ public class MiniIgreBezKontroleraTest : ScenaIgrice
 	}
 
 	[Fact]
-	public void MastermindDifficultyAndTicTacToeLabelsComeFromTheChosenLanguage()
-	{
-		PlayerPrefs.SetString("jezik", "Engleski");
-		SaTekstovima<XMLMastermind2>(5, out var tezine);
-		Assert.Equal(new[] { "Easy", "Easy", "Medium", "Medium", "Hard" }, tezine.Select(t => t.text));
-		SaTekstovima<IksOksXML>(9, out var iksOks);
-		Assert.Equal(new[] { "Win", "Lose", "Draw", "Victory", "142", "142", "143", "143", "144" }, iksOks.Select(t => t.text));
-		SaTekstovima<XMLMastermind>(29, out var master);
-		Assert.Equal("118", master[2].text);
-		Assert.Equal("162", master[28].text);
-		SaTekstovima<XMLSpikes>(7, out var spikes);
-		Assert.Equal("jump the spikes?", spikes[5].text);
-		SaTekstovima<XMLJump>(9, out var jump);
-		Assert.Equal("156", jump[5].text);
-	}
-
-	[Fact]
 	public void MastermindDifficultyLabelsHaveNoDefaultLanguage()
 	{
-		SaTekstovima<XMLMastermind2>(5, out var tezine);
+		var g = new GameObject("Tezine");
+		g.SetActive(false);
+		var tezine = Enumerable.Range(0, 5).Select(i => { var t = new GameObject("Tezina" + i); t.AddComponent<MeshRenderer>(); return t.AddComponent<TextMesh>(); }).ToArray();
+		g.AddComponent<XMLMastermind2>().Tekstovi = tezine;
+		g.SetActive(true);
 		Assert.All(tezine, t => Assert.Equal("", t.text));
 		Assert.Contains(Engine.Errors, e => e.Contains("NullReferenceException"));
 	}
