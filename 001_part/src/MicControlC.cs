@@ -12,10 +12,7 @@ public class MicControlC : MonoBehaviour {
 
 	// Loudest sample that counts as a voice, seconds to wait for one, seconds of quiet that end the
 	// recording, and the playback pitch.
-	public float prag = 0.05f;
-	public float vremeCekanja = 3.0f;
-	public float tisinaZaKraj = 0.7f;
-	public float visinaGlasa = 1.5f;
+	private float prag = 0.05f, vremeCekanja = 3.0f, tisinaZaKraj = 0.7f, visinaGlasa = 1.5f;
 
 	private int frekvencija = 16000, duzinaKlipa = 10;
 	private AudioClip klip;
