@@ -136,6 +136,12 @@ namespace UnityEngine
 				if (r.useGravity) r.velocity += gravity * dt;
 				r.transform.position += r.velocity * dt;
 			}
+			foreach (var ps in Engine.objekti.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<ParticleSystem>()).ToList())
+				if (ps.isPlaying && ps.collisionDistance > 0 && Raycast(new Ray(ps.transform.position, ps.transform.forward), out var pogodak, ps.collisionDistance))
+				{
+					pogodak.collider.gameObject.SendMessage("OnParticleCollision", ps.gameObject, SendMessageOptions.DontRequireReceiver);
+					ps.gameObject.SendMessage("OnParticleCollision", pogodak.collider.gameObject, SendMessageOptions.DontRequireReceiver);
+				}
 			var kolajderi = Aktivni().ToList();
 			var sada = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < kolajderi.Count; i++)
