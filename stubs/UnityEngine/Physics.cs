@@ -91,13 +91,15 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray zrak, out RaycastHit pogodak) { return Raycast(zrak, out pogodak, Mathf.Infinity); }
 		public static bool Raycast(Ray zrak, out RaycastHit pogodak, float daljina) { return Raycast(zrak, out pogodak, daljina, -1); }
-		public static bool Raycast(Ray zrak, out RaycastHit pogodak, float daljina, int maska)
+		public static bool Raycast(Ray zrak, out RaycastHit pogodak, float daljina, int maska) { return Raycast(zrak, out pogodak, daljina, maska, null); }
+		static bool Raycast(Ray zrak, out RaycastHit pogodak, float daljina, int maska, Transform izuzetak)
 		{
 			pogodak = default(RaycastHit);
 			float najbliza = float.MaxValue;
 			foreach (var c in Aktivni())
 			{
 				if (maska != -1 && (maska & (1 << c.gameObject.layer)) == 0) continue;
+				if (izuzetak != null && izuzetak.IsChildOf(c.transform)) continue;
 				c.Kutija(out var min, out var max);
 				if (Preseca(zrak, min, max, out float d) && d <= daljina && d < najbliza)
 				{
@@ -137,7 +139,7 @@ namespace UnityEngine
 				r.transform.position += r.velocity * dt;
 			}
 			foreach (var ps in Engine.objekti.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<ParticleSystem>()).ToList())
-				if (ps.isPlaying && ps.collisionDistance > 0 && Raycast(new Ray(ps.transform.position, ps.transform.forward), out var pogodak, ps.collisionDistance))
+				if (ps.isPlaying && ps.collisionDistance > 0 && Raycast(new Ray(ps.transform.position, ps.transform.forward), out var pogodak, ps.collisionDistance, -1, ps.transform))
 				{
 					pogodak.collider.gameObject.SendMessage("OnParticleCollision", ps.gameObject, SendMessageOptions.DontRequireReceiver);
 					ps.gameObject.SendMessage("OnParticleCollision", pogodak.collider.gameObject, SendMessageOptions.DontRequireReceiver);

@@ -404,7 +404,7 @@ namespace UnityEngine
 
 		public Color startColor { get; set; } = Color.white;
 		public bool isPlaying { get; private set; } = true;
-		/// <summary>The collision module, plainly: above 0, the particles fly that far along the object's forward and the first collider they meet gets OnParticleCollision each physics step.</summary>
+		/// <summary>The collision module, plainly: above 0, the particles fly that far along the object's forward and the first collider they meet (not the emitter's own) gets OnParticleCollision each physics step.</summary>
 		public float collisionDistance;
 
 		public void Emit(int count) => emitted += count;
