@@ -34,7 +34,7 @@ public class AboutUsEkran : MonoBehaviour {
 				GameObject.Find ("Komunikacija").SendMessage ("SkloniChartboost");
 			} else {
 				// Escape without Chartboost sends the same message as the x button.
-				GameObject.Find ("KontrolaProtokaKrozEkrane").SendMessage ("UpaliAboutUsEkran");
+				GameObject.Find ("KontrolaProtokaKrozEkrane").SendMessage ("UpaliSettings");
 			}
 		}
 			
@@ -60,7 +60,7 @@ public class AboutUsEkran : MonoBehaviour {
 	void KlikNa2DObjekat(string imeObjekta){
 		if(imeObjekta=="xAboutDugme"){
 			GameObject.Find ("ZvuciSve").SendMessage ("PustiZvuk",1);
-			GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliAboutUsEkran");
+			GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliSettings");
 		}else if(imeObjekta=="DugmeAdMob"){
 			// Each Dugme button opens that ad network's privacy page in the external browser.
 			Application.OpenURL("https://support.google.com/adwordspolicy/answer/6008942?rd=1");

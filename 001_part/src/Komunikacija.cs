@@ -114,7 +114,7 @@ public class Komunikacija : MonoBehaviour {
         OnemoguciResume();
         PozoviEclipse("ShareSlikeDefault", path);
     }
-    public void SkloniChartboost(string pom) //Triggered from C#. Used to hide Chartboost ads. INPUT empty string.
+    public void SkloniChartboost() //Triggered from C#. Used to hide Chartboost ads.
     {
         PozoviEclipse("SkloniChartboost", "aaa");
     }
