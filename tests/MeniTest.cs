@@ -1,4 +1,4 @@
-// J02–J12: the platform bridge, scene 1's screen router, the rooms' HUD buttons and the menus, driven as a player drives them.
+// J02–J07, J09–J12: the platform bridge, scene 1's screen router, the rooms' HUD buttons and the menus, driven as a player drives them.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -69,10 +69,9 @@ public class MeniTest : Pomoc, IDisposable
 		podesavanja.GetComponent<SetingsCale>().nijeKupljenSettings = Prazni(1, podesavanja.transform)[0];
 		podesavanja.zastaveDrzava = Prazni(19, podesavanja.transform);
 		Dugmad(podesavanja, "xSettingsDugme", "ZvuciDugme", "WidgetDugme", "NotifikacijeDugme", "JezikDugme", "ContactDugme", "HowToDugme",
-			"MoreGamesDugme", "SaveDugme");
-		podesavanja.loadDugme = Dugme("LoadDugme", podesavanja);
+			"MoreGamesDugme");
 		Dugmad(Zameni<HowToEkran>(ekrani, 1, "1HowToEkran"), "xDugme", "TutorijalDugme");
-		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra2", "Igra3", "Igra5", "Igra8", "Igra13", "xMiniDugme");
+		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme");
 		Dugmad(Zameni<AboutUsEkran>(ekrani, 17, "17AboutUsEkran"), "xAboutDugme", "DugmeAdMob", "DugmeFAN", "DugmeChartboost", "DugmeMoPub",
 			"DugmeMobileCore", "DugmeFlurry", "DugmeVServ", "DugmeUnityAds", "DugmeAdColony", "DugmeApLovin", "DugmeMailUs");
 		Dugmad(Zameni<LegalEkranSkripta>(ekrani, 18, "18LegalEkran"), "xLegalDugme", "ContactDugme", "PrivacyDugme", "CreditsDugme");
@@ -166,7 +165,7 @@ public class MeniTest : Pomoc, IDisposable
 		return AndroidJavaObject.CallsTo(metod).Select(c => string.Join(",", c.Args)).ToArray();
 	}
 
-	int Otvoren(GameObject[] niz)
+	static int Otvoren(GameObject[] niz)
 	{
 		return Array.FindIndex(niz, g => g.activeSelf);
 	}
@@ -213,6 +212,7 @@ public class MeniTest : Pomoc, IDisposable
 		Engine.Seconds(0.8f);
 		Assert.False(ruter.LoaderGame.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(-0.7f, Physics.gravity.y, 3);
 		Assert.Empty(Engine.Errors);
 	}
 
