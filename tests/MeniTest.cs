@@ -71,6 +71,7 @@ public class MeniTest : Pomoc, IDisposable
 		Dugmad(podesavanja, "xSettingsDugme", "ZvuciDugme", "WidgetDugme", "NotifikacijeDugme", "JezikDugme", "ContactDugme", "HowToDugme",
 			"MoreGamesDugme");
 		Dugmad(Zameni<HowToEkran>(ekrani, 1, "1HowToEkran"), "xDugme", "TutorijalDugme");
+		Dugmad(Zameni<JezikEkran>(ekrani, 15, "15JezikEkran"), "xDugme");
 		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme");
 		Dugmad(Zameni<AboutUsEkran>(ekrani, 17, "17AboutUsEkran"), "xAboutDugme", "DugmeAdMob", "DugmeFAN", "DugmeChartboost", "DugmeMoPub",
 			"DugmeMobileCore", "DugmeFlurry", "DugmeVServ", "DugmeUnityAds", "DugmeAdColony", "DugmeApLovin", "DugmeMailUs");
@@ -465,6 +466,21 @@ public class MeniTest : Pomoc, IDisposable
 		Klik("TutorijalDugme");
 		Assert.Equal(12, Application.loadedLevel);
 		Assert.False(Komunikacija.moguNotifikacije);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void LanguageScreenOpensFromSettingsAndItsXAndBackReturnThere()
+	{
+		Pokreni();
+		ruter.UpaliSettings();
+		Klik("JezikDugme");
+		Assert.Equal(15, Otvoren(ekrani));
+		Klik("xDugme");
+		Assert.Equal(0, Otvoren(ekrani));
+		Klik("JezikDugme");
+		Nazad();
+		Assert.Equal(0, Otvoren(ekrani));
 		Assert.Empty(Engine.Errors);
 	}
 
