@@ -161,4 +161,39 @@ public class JajaTest : ScenaIgrice
 		Tapni(kamera, potvrda.checkButton);
 		Assert.Equal(1, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void TutorialOverlayFreezesTheEggsUntilItIsTapped()
+	{
+		var tut = Napravi<TutorialEggs>("TutorialEggs");
+		tut.HudCamera = kamera;
+		Dugme(tut.gameObject, 0);
+		var jaje = Jaje();
+		Engine.Seconds(1f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(jaje.gameObject.activeSelf);
+		Tapni(kamera, tut.gameObject);
+		Assert.False(tut.gameObject.activeSelf);
+		Assert.True(tut.dugme.isPlaying);
+		Engine.Seconds(1f);
+		Assert.False(jaje.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TutorialTapOffTheOverlayRunsTimeButLeavesItAndBackClosesIt()
+	{
+		var tut = Napravi<TutorialEggs>("TutorialEggs");
+		tut.HudCamera = kamera;
+		Dugme(tut.gameObject, 0);
+		var prazno = new GameObject("Prazno");
+		prazno.transform.position = new Vector3(2, 4, 0);
+		Tapni(kamera, prazno);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(tut.gameObject.activeSelf);
+		Input.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Input.ReleaseKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.False(tut.gameObject.activeSelf);
+	}
 }

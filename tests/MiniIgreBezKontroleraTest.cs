@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>Scene pieces these mini-games share: the camera, buttons with colliders, a tap.</summary>
 public abstract class ScenaIgrice : Pomoc
 {
-	protected static Camera Kamera(string ime = "Main Camera")
+	protected static Camera Kamera()
 	{
-		var g = new GameObject(ime) { tag = "MainCamera" };
+		var g = new GameObject("Main Camera") { tag = "MainCamera" };
 		g.transform.position = new Vector3(0, 0, -10);
 		return g.AddComponent<Camera>();
 	}
@@ -142,5 +142,24 @@ public class MiniIgreBezKontroleraTest : ScenaIgrice
 		g.SetActive(true);
 		Assert.All(tezine, t => Assert.Equal("", t.text));
 		Assert.Contains(Engine.Errors, e => e.Contains("NullReferenceException"));
+	}
+
+	[Fact]
+	public void MastermindPauseOpensTheHowToAndResumes()
+	{
+		var kamera = Kamera();
+		var pauza = Napravi<PauseScript>("PauzaMeni");
+		foreach (var (ime, x) in new[] { ("HowToDugme", -1f), ("ResumeDugme", 1f) })
+			Dugme(new GameObject(ime), x).transform.parent = pauza.transform;
+		pauza.HUD.SetActive(false);
+		Time.timeScale = 0;
+		Tapni(kamera, GameObject.Find("HowToDugme"));
+		Assert.True(pauza.sveMasterTut.activeSelf);
+		Assert.False(pauza.sveMaster.activeSelf);
+		Assert.True(pauza.KlikZvuk.isPlaying);
+		Tapni(kamera, GameObject.Find("ResumeDugme"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(pauza.HUD.activeSelf);
+		Assert.False(pauza.gameObject.activeSelf);
 	}
 }
