@@ -257,7 +257,7 @@ public class GPlaySkripta : MonoBehaviour
 		
 		if(Application.loadedLevel == 1 && GameObject.Find ("0SetingsCeoKupljeno") != null)
 		{
-			GameObject.Find ("0SetingsCeoKupljeno").SendMessage("IzlogovaoSe");
+			GameObject.Find ("0SetingsCeoKupljeno").SendMessage("ProverioGoogle", "nijelogovan");
 		}
 			
 	}
@@ -315,7 +315,7 @@ public class GPlaySkripta : MonoBehaviour
 			
 			if(Application.loadedLevel ==1 && GameObject.Find ("0SetingsCeoKupljeno") != null)
 			{
-				GameObject.Find ("0SetingsCeoKupljeno").SendMessage("UlogovaoSe");
+				GameObject.Find ("0SetingsCeoKupljeno").SendMessage("ProverioGoogle", "logovan");
 			}
 			
 			
@@ -366,7 +366,7 @@ public class GPlaySkripta : MonoBehaviour
 		
 		if(Application.loadedLevel == 1 && GameObject.Find ("0SetingsCeoKupljeno") != null)
 		{
-			GameObject.Find ("0SetingsCeoKupljeno").SendMessage("UlogovaoSe");
+			GameObject.Find ("0SetingsCeoKupljeno").SendMessage("ProverioGoogle", "logovan");
 		}
 		
 		
