@@ -132,6 +132,63 @@ public class SaveGame : MonoBehaviour
 		Zapamti_U_PP();		
 	}
 
+	/// <summary>
+	/// Saves the whole game into the slot's own file, playerInfo&lt;slot&gt;.dat, as Save does into playerInfo.dat.
+	/// </summary>
+	public void SaveiOS(int slot)
+	{
+		BinaryFormatter bf = new BinaryFormatter();
+		FileStream file = File.Create(Application.persistentDataPath + "/playerInfo" + slot + ".dat");
+
+		PlayerData data = new PlayerData();
+		data.Setuj_Podatke();
+
+		bf.Serialize(file,data);
+		file.Close();
+		Debug.Log ("sacuvao u slot " + slot);
+	}
+
+	/// <summary>
+	/// Answers the open slot screen with the slot's "device#*#level#*#coins#*#time", read from its file.
+	/// </summary>
+	public void VratiInfoSlot(int slot)
+	{
+		string putanjaSlota = Application.persistentDataPath + "/playerInfo" + slot + ".dat";
+		PlayerData podaci = Procitaj(putanjaSlota);
+		DateTime vreme = File.GetLastWriteTime(putanjaSlota);
+		string poruka = podaci.DeviceID + "#*#" + podaci.lvl_igraca + "#*#" + podaci.brojKoina + "#*#" + vreme.ToString("MMMM d, yyyy @ ", System.Globalization.CultureInfo.InvariantCulture) + vreme.ToLongTimeString();
+
+		SaveGameEkran saveEkran = FindObjectOfType<SaveGameEkran>();
+		if(saveEkran != null)
+			saveEkran.SamoPodesiSlot(poruka, slot);
+		LoadGameEkran loadEkran = FindObjectOfType<LoadGameEkran>();
+		if(loadEkran != null)
+			loadEkran.SamoPodesiSlot(poruka, slot);
+	}
+
+	/// <summary>
+	/// Loads the whole game from a slot file as Load does from playerInfo.dat, then restarts scene 1.
+	/// </summary>
+	public void LoadiOS(string path)
+	{
+		if(File.Exists(path))
+		{
+			loadovani_podaci = Procitaj(path);
+			Zapamti_U_PP();
+		}
+		GameObject.Find ("GooglePlay").SendMessage("Restartuj");
+	}
+
+	PlayerData Procitaj(string putanjaFajla)
+	{
+		BinaryFormatter bf = new BinaryFormatter();
+		bf.Binder = new PlayerDataBinder();
+		FileStream file = File.Open(putanjaFajla,FileMode.Open);
+		PlayerData podaci = (PlayerData)bf.Deserialize(file);
+		file.Close();
+		return podaci;
+	}
+
 	//dozvoljava samo PlayerData pri ucitavanju
 	sealed class PlayerDataBinder : SerializationBinder
 	{

@@ -40,6 +40,7 @@ namespace UnityEngine
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Kloniraj(original, null, null); }
 		public static Object Instantiate(Object original) { return Kloniraj(original, null, null); }
+		public static T FindObjectOfType<T>() where T : Object { return Engine.objekti.Where(g => g.activeInHierarchy).SelectMany(g => g.komponente).OfType<T>().FirstOrDefault(); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Kloniraj(original, position, rotation); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Kloniraj(original, position, rotation); }
 
