@@ -157,7 +157,7 @@ public class BubbleTest : Pomoc
 		Assert.Equal(106, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal("6", kraj.coinsWon.text);
 		Assert.Empty(Engine.Errors);
-		Komunikacija.kupljenDoubleCoins = false;
+		(Komunikacija.kupljenDoubleCoins, CoinsKontroler.brojKoina) = (false, 0);
 	}
 
 	[Fact]
