@@ -114,7 +114,7 @@ public class Komunikacija : MonoBehaviour {
         OnemoguciResume();
         PozoviEclipse("ShareSlikeDefault", path);
     }
-    public void SkloniChartboost(string pom) //Triggered from C#. Used to hide Chartboost ads. INPUT empty string.
+    public void SkloniChartboost() //Triggered from C#. Used to hide Chartboost ads.
     {
         PozoviEclipse("SkloniChartboost", "aaa");
     }
@@ -231,7 +231,7 @@ public class Komunikacija : MonoBehaviour {
         Debug.Log("facebook: "+dog+" sa parametar: "+ parametar);
         PozoviEclipseVerzija2("LogujDogadjajFbSaParam", dog, parametar);
     }
-    public void OsvojioNovcice(double param) //Triggered from C#. Used to log an event on FB when the player collects coins. INPUT number of coins
+    public void OsvojioNovcice(int param) //Triggered from C#. Used to log an event on FB when the player collects coins. INPUT number of coins
     {
         LogujDogadjajSaVrednost("OsvojioNovcice:"+Application.loadedLevelName, param);
     }

@@ -237,15 +237,15 @@ public class KontrolaItema : MonoBehaviour {
     }
 
     /// <summary>
-    /// nizIkonicaItem1LevelUp and nizIkonicaItem1NextLevel are walked with one index, so they must
+    /// nizIkonicaItem2LevelUp and nizIkonicaItem2NextLevel are walked with one index, so they must
     /// be the same length.
     /// </summary>
     void PraznoPolje()
     {
-        for (int i = 0; i < nizIkonicaItem1LevelUp.Length; i++)
+        for (int i = 0; i < nizIkonicaItem2LevelUp.Length; i++)
         {
-            nizIkonicaItem1LevelUp[i].SetActive(false);
-            nizIkonicaItem1NextLevel[i].SetActive(false);
+            nizIkonicaItem2LevelUp[i].SetActive(false);
+            nizIkonicaItem2NextLevel[i].SetActive(false);
 
         }
 

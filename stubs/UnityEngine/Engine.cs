@@ -41,6 +41,9 @@ namespace UnityEngine
 		/// <summary>Registers what a scene holds: the builder creates its objects when the level is loaded.</summary>
 		public static void RegisterScene(int level, Action builder) { scene[level] = builder; }
 
+		/// <summary>Host: the app goes to the background (true) or comes back (false); active behaviours get OnApplicationPause.</summary>
+		public static void ApplicationPause(bool pauza) { foreach (var c in Aktivne<MonoBehaviour>()) PozoviPoruku(c, "OnApplicationPause", true, pauza); }
+
 		public static void Frame() { Frame(FrameTime); }
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 		/// <summary>Runs frames until this much real time has passed.</summary>
