@@ -270,4 +270,144 @@ public class SlikeTest : Pomoc
 		Assert.False(KamcordKontrola.snimaSe || kamcord.recordIco.GetBool("snima"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	static void Nazad()
+	{
+		Input.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Input.ReleaseKey(KeyCode.Escape);
+		Engine.Frame();
+	}
+	string Prikazana() { Klik("ShareDefaulDugme"); return Poslato("ShareSlikeDefault"); }
+
+	[Fact]
+	public void PhotoNumbersSkipFilesOnDiskASecondPressWhileCapturingIsIgnoredTheArrowsWrapAndDeletingTheLastPhotoLeaves()
+	{
+		Scena();
+		Klik("ScreenshotDugme");
+		Klik("ScreenshotDugme");
+		Engine.Seconds(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("brojka"));
+		Assert.Single(Directory.GetFiles(Galerija()));
+		PlayerPrefs.SetInt("brojka", 0);
+		Klik("xDugme");
+		Slikaj();
+		Assert.Equal(2, PlayerPrefs.GetInt("brojka"));
+		Assert.Equal("Photo02.igo", Poslato("OsveziGaleriju"));
+		Klik("StrelicaLevoDugme");
+		Assert.Equal("Photo01.igo", Prikazana());
+		Klik("StrelicaLevoDugme");
+		Assert.Equal("Photo02.igo", Prikazana());
+		Klik("StrelicaDesnoDugme");
+		Assert.Equal("Photo01.igo", Prikazana());
+		Klik("DeleteDugme");
+		Assert.False(galerija.StrelicaLevo.activeSelf || galerija.StrelicaDesno.activeSelf);
+		Assert.Equal("Photo02.igo", Prikazana());
+		Klik("DeleteDugme");
+		Assert.Empty(Directory.GetFiles(Galerija()));
+		Assert.True(hudSobe[0].activeSelf);
+		Assert.False(paneli[14].activeSelf);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void BackKeyLeavesTheGalleryAndPhotoModeStoppingTheCameraAndRestoringThePet()
+	{
+		Scena();
+		Slikaj();
+		Nazad();
+		Assert.True(hudSobe[0].activeSelf);
+
+		Vector3 pocetak = avatar.position;
+		Klik("SlikajSeDugme");
+		Engine.Seconds(0.5f);
+		var tekstura = (WebCamTexture)kamera.Slika.mainTexture;
+		Input.Press(Tacka(0, 0));
+		Engine.Frame();
+		Input.Move(Tacka(1, 1));
+		Engine.Frame();
+		Input.Release();
+		Engine.Frames(2);
+		Assert.NotEqual(pocetak, avatar.position);
+		Klik("PauseDugme");
+		Nazad();
+		Assert.True(hudSobe[0].activeSelf && ljubimac.enabled);
+		Assert.False(hudSobe[12].activeSelf || tekstura.isPlaying);
+		Blizu(pocetak, avatar.position);
+		Klik("SlikajSeDugme");
+		Engine.Seconds(0.5f);
+		Klik("BackDugme");
+		Assert.True(hudSobe[0].activeSelf);
+		Assert.False(((WebCamTexture)kamera.Slika.mainTexture).isPlaying);
+		Assert.False(Application.QuitCalled);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ShareRowShowsOnlyTheAppsPlayerPrefsSaysAreInstalledSpreadAroundTheMiddle()
+	{
+		var panel = new GameObject("Panel");
+		panel.SetActive(false);
+		var red = Napravi<SrediDugmice>("SrediDugmice", panel.transform);
+		red.Dugmici = Niz<BoxCollider>(3).Select(c => c.gameObject).ToArray();
+		string[] kljucevi = { "ImaInstagram", "ImaTwitter", "ImaFacebook" };
+		foreach (var (ima, x, krajnji) in new (string, float?[], float)[] {
+			("", new float?[] { null, null, null }, 1), ("FB", new float?[] { null, null, 0 }, 1.5f),
+			("IN TW", new float?[] { -0.5f, 0.5f, null }, 1.5f), ("IN FB", new float?[] { -0.5f, null, 0.5f }, 1.5f),
+			("TW FB", new float?[] { null, -0.5f, 0.5f }, 1.5f), ("IN TW FB", new float?[] { -1, 0, 1 }, 2) })
+		{
+			for (int i = 0; i < 3; i++)
+				if (ima.Contains(kljucevi[i].Substring(3, 1))) PlayerPrefs.SetString(kljucevi[i], "da"); else PlayerPrefs.DeleteKey(kljucevi[i]);
+			panel.SetActive(true);
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.Equal(x[i].HasValue, red.Dugmici[i].activeSelf);
+				if (x[i].HasValue) Blizu(new Vector3(x[i].Value, -3.43f, 0), red.Dugmici[i].transform.localPosition);
+			}
+			Blizu(new Vector3(-krajnji, -3.43f, 0), red.deleteDugme.localPosition);
+			Blizu(new Vector3(krajnji, -3.43f, 0), red.shareDugme.localPosition);
+			panel.SetActive(false);
+		}
+	}
+
+	[Fact]
+	public void OneCameraHidesTheSwitchAndShowsTheBackCameraFlippedHelpShowsTheTutorialAndGesturesNeedTheModelAndClampTheScale()
+	{
+		Scena();
+		WebCamTexture.devices = new[] { new WebCamDevice("Back", false) };
+		Klik("SlikajSeDugme");
+		Engine.Seconds(0.5f);
+		Assert.Equal("Back", ((WebCamTexture)kamera.Slika.mainTexture).deviceName);
+		Assert.False(kamera.switchCameraDugme.activeSelf);
+		Blizu(new Vector3(6.7f * 1280 / 720, -6.7f, 1), kamera.SlikaPrava.transform.localScale);
+		Klik("HelpDugme");
+		Assert.True(kamera.Tutorijal.activeSelf && kamera.TutorijalSwitch.activeSelf);
+		Klik("Tutorijal");
+		Assert.False(kamera.Tutorijal.activeSelf || kamera.TutorijalSwitch.activeSelf);
+
+		Vector3 pocetak = avatar.position;
+		Input.Press(Tacka(2, 3));
+		Engine.Frame();
+		Input.Press(Tacka(0, 0), 1);
+		Engine.Frame();
+		Input.Move(Tacka(1, -1));
+		Input.Move(Tacka(2, 2), 1);
+		Engine.Frame();
+		Input.Release(1);
+		Input.Release();
+		Engine.Frames(2);
+		Blizu(pocetak, avatar.position);
+		Blizu(Vector3.one, model.AvatarDete.localScale);
+		Input.Press(Tacka(0, 0));
+		Engine.Frame();
+		Input.Press(Tacka(0.5f, 0), 1);
+		Engine.Frame();
+		Input.Move(Tacka(2.5f, 0), 1);
+		Engine.Frame();
+		Assert.Equal(2.5f, model.AvatarDete.localScale.x, 3);
+		Input.Move(Tacka(0.05f, 0), 1);
+		Engine.Frame();
+		Assert.Equal(0.6f, model.AvatarDete.localScale.x, 3);
+		Assert.Empty(Engine.Errors);
+	}
 }
