@@ -311,10 +311,15 @@ public class SlikeTest : Pomoc
 	}
 
 	[Fact]
-	public void BackKeyLeavesTheGalleryAndPhotoModeStoppingTheCameraAndRestoringThePet()
+	public void BackKeyLeavesTheGalleryUnlessAnAdIsUpAndBackLeavesPhotoModeStoppingTheCameraAndRestoringThePet()
 	{
 		Scena();
 		Slikaj();
+		Komunikacija.Chartboost = true;
+		Nazad();
+		Assert.Single(AndroidJavaObject.CallsTo("SkloniChartboost"));
+		Assert.True(paneli[14].activeSelf);
+		Komunikacija.Chartboost = false;
 		Nazad();
 		Assert.True(hudSobe[0].activeSelf);
 
