@@ -150,7 +150,7 @@ public class KontrolaKugli : MonoBehaviour
 		coinsWon.text=brojNovcica.ToString();
 		if(GameObject.Find("Komunikacija")!=null)
 		{
-			GameObject.Find("Komunikacija").SendMessage("OsvojioNovcice",(double)brojNovcica);
+			GameObject.Find("Komunikacija").SendMessage("OsvojioNovcice",brojNovcica);
 			GameObject.Find("Komunikacija").SendMessage("ScoreZaBubble",PlayerPrefs.GetInt("BestScore"));
 		}
 		// Screen 0 is the end screen; its KrajEkranbubble sets KrajIgre and shows the scores.
