@@ -33,7 +33,7 @@ public class SobeTest : Pomoc
 	void Scena(string soba = null)
 	{
 		Komunikacija.mozeMic = true;
-		Komunikacija.Chartboost = Komunikacija.imaVideoReklame = SpavacaSoba.spavaAvatar = slusanjeIsmaranje.snima = KontrolaDijaloga.DijalogPrikazan = false;
+		Komunikacija.Chartboost = Komunikacija.imaVideoReklame = SpavacaSoba.spavaAvatar = slusanjeIsmaranje.snima = KontrolaDijaloga.DijalogPrikazan = KontrolaProtokaKrozEkrane.izIgrica = false;
 		kam = Kamera("Main Camera", 0);
 		kam.gameObject.tag = "MainCamera";
 		hud = Kamera("HUDKamera", 100);
