@@ -267,6 +267,7 @@ public class SlushanjeMuzikeSoba : MonoBehaviour {
 		stopDugme.SetActive(false);
 		playDugme.SetActive(true);
 		pesmaJePustena = false;
+		StopCoroutine("PustiSledecuPesmu");
 		pesmeAudio[song].Stop();
 		ikonicePlay[song].SetActive(false);
 		imenaPesama[song].transform.localPosition = new Vector3(0, imenaPesama[song].transform.localPosition.y, 0);
