@@ -231,7 +231,7 @@ public class Komunikacija : MonoBehaviour {
         Debug.Log("facebook: "+dog+" sa parametar: "+ parametar);
         PozoviEclipseVerzija2("LogujDogadjajFbSaParam", dog, parametar);
     }
-    public void OsvojioNovcice(double param) //Triggered from C#. Used to log an event on FB when the player collects coins. INPUT number of coins
+    public void OsvojioNovcice(int param) //Triggered from C#. Used to log an event on FB when the player collects coins. INPUT number of coins
     {
         LogujDogadjajSaVrednost("OsvojioNovcice:"+Application.loadedLevelName, param);
     }
