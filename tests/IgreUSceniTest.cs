@@ -125,27 +125,7 @@ public class IgreUSceniTest : Pomoc, IDisposable
 		Engine.Frame();
 	}
 
-	static GameObject[] Prazni(int n, Transform roditelj)
-	{
-		return Enumerable.Range(0, n).Select(i =>
-		{
-			var g = new GameObject("Prazan" + i);
-			g.transform.parent = roditelj;
-			g.SetActive(false);
-			return g;
-		}).ToArray();
-	}
-
 	static AudioSource[] Zvuci(int n, Component c) => Enumerable.Range(0, n).Select(i => c.gameObject.AddComponent<AudioSource>()).ToArray();
-
-	static T Zameni<T>(GameObject[] niz, int i, string ime) where T : Component
-	{
-		var c = Napravi<T>(ime, niz[i].transform.parent);
-		Object.DestroyImmediate(niz[i]);
-		niz[i] = c.gameObject;
-		niz[i].SetActive(false);
-		return c;
-	}
 
 	/// <summary>A HUD button: a box in the HUD camera's view, one grid cell each.</summary>
 	GameObject Dugme(string ime, Component roditelj)

@@ -101,26 +101,6 @@ public class MeniTest : Pomoc, IDisposable
 		koren.SetActive(true);
 	}
 
-	static GameObject[] Prazni(int n, Transform roditelj)
-	{
-		return Enumerable.Range(0, n).Select(i =>
-		{
-			var g = new GameObject("Prazan" + i);
-			g.transform.parent = roditelj;
-			g.SetActive(false);
-			return g;
-		}).ToArray();
-	}
-
-	static T Zameni<T>(GameObject[] niz, int i, string ime) where T : Component
-	{
-		var c = Napravi<T>(ime, niz[i].transform.parent);
-		Object.DestroyImmediate(niz[i]);
-		niz[i] = c.gameObject;
-		niz[i].SetActive(false);
-		return c;
-	}
-
 	GameObject Dugme(string ime, Component roditelj)
 	{
 		var d = new GameObject(ime);

@@ -36,6 +36,29 @@ public abstract class Pomoc : IDisposable
 		g.SetActive(true);
 		return c;
 	}
+	/// <summary>n blank inactive objects under the parent, as a scene's arrays of screens and rooms hold them.</summary>
+	protected static GameObject[] Prazni(int n, Transform roditelj)
+	{
+		var niz = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			niz[i] = new GameObject("Prazan" + i);
+			niz[i].transform.parent = roditelj;
+			niz[i].SetActive(false);
+		}
+		return niz;
+	}
+
+	/// <summary>Puts an inactive object holding T in slot i of a scene array.</summary>
+	protected static T Zameni<T>(GameObject[] niz, int i, string ime) where T : Component
+	{
+		var c = Napravi<T>(ime, niz[i].transform.parent);
+		UnityEngine.Object.DestroyImmediate(niz[i]);
+		niz[i] = c.gameObject;
+		niz[i].SetActive(false);
+		return c;
+	}
+
 	static GameObject Prazan(string ime, GameObject roditelj)
 	{
 		var p = new GameObject(ime);

@@ -139,13 +139,6 @@ public class SobeTest : Pomoc
 		g.AddComponent<BoxCollider>();
 		return g.transform;
 	}
-	static GameObject[] Prazni(int n, Transform roditelj) => Enumerable.Range(0, n).Select(i =>
-	{
-		var g = new GameObject(roditelj.name + i);
-		g.transform.parent = roditelj;
-		g.SetActive(false);
-		return g;
-	}).ToArray();
 	/// <summary>The inspector links a room holds to the scene's pet, needs, HUD camera and pet body.</summary>
 	T Povezi<T>(T c) where T : Component
 	{
