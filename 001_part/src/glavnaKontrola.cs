@@ -376,7 +376,7 @@ public class glavnaKontrola : MonoBehaviour {
       // coinsWon must hold an integer; int.Parse throws on any other text.
       int pom2 = int.Parse(pom);
 
-      CoinsKontroler.brojKoina += pom2;
+      CoinsKontroler.brojKoina = PlayerPrefs.GetInt("brojKoina") + pom2;
       PlayerPrefs.SetInt("brojKoina", CoinsKontroler.brojKoina);
 
       Debug.Log("brojNovcica: " + pom2);
