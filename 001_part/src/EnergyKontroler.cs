@@ -72,14 +72,10 @@ public class EnergyKontroler : MonoBehaviour {
 		if (PlayerPrefs.HasKey ("StaroVremeIzlaz")) {
 			double sekunde = DateTime.Now.Subtract (DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("StaroVremeIzlaz")))).TotalSeconds;
 			if (sekunde > 0) {
-				int pad = (int)(sekunde / sekundiPoPadu);
-				energijaDnevnaSoba = Mathf.Clamp (energijaDnevnaSoba - pad, 0, 100);
-				energijaKuhinjaSoba = Mathf.Clamp (energijaKuhinjaSoba - pad, 0, 100);
-				energijaKupatiloSoba = Mathf.Clamp (energijaKupatiloSoba - pad, 0, 100);
-				if (PlayerPrefs.GetString ("OstavljenDaSpava") == "da")
+				bool spavao = PlayerPrefs.GetString ("OstavljenDaSpava") == "da";
+				Padni ((int)(sekunde / sekundiPoPadu), !spavao);
+				if (spavao)
 					energijaSpavacaSoba = Mathf.Clamp (energijaSpavacaSoba + (int)(sekunde / sekundiPoSnu), 0, 100);
-				else
-					energijaSpavacaSoba = Mathf.Clamp (energijaSpavacaSoba - pad, 0, 100);
 			}
 		}
 		PodesiPotrebe ();
@@ -266,30 +262,34 @@ public class EnergyKontroler : MonoBehaviour {
 
 		if (Time.time - vremePada >= sekundiPoPadu) {
 			vremePada = Time.time;
-			energijaDnevnaSoba = Mathf.Clamp (energijaDnevnaSoba - 1, 0, 100);
-			energijaKuhinjaSoba = Mathf.Clamp (energijaKuhinjaSoba - 1, 0, 100);
-			energijaKupatiloSoba = Mathf.Clamp (energijaKupatiloSoba - 1, 0, 100);
-			if (!spavaTrenutno)
-				energijaSpavacaSoba = Mathf.Clamp (energijaSpavacaSoba - 1, 0, 100);
+			Padni (1, !spavaTrenutno);
 			PodesiPotrebe ();
 		}
 
-		// Each bar moves 10% of the remaining gap per frame and stops once within 0.01.
-		if (Mathf.Abs (trenutnaVrednostDnevna - energijaDnevnaSoba) > 0.01f) {
-			trenutnaVrednostDnevna = Mathf.Lerp (trenutnaVrednostDnevna, (float)energijaDnevnaSoba, brzinaLerpa);
-			dnevnaDugme.PodesiProgress (trenutnaVrednostDnevna);
+		PomeriTraku (ref trenutnaVrednostDnevna, energijaDnevnaSoba, dnevnaDugme);
+		PomeriTraku (ref trenutnaVrednostKuhinja, energijaKuhinjaSoba, kuhinjaDugme);
+		PomeriTraku (ref trenutnaVrednostKupatilo, energijaKupatiloSoba, kupatiloDugme);
+		PomeriTraku (ref trenutnaVrednostSpavaca, energijaSpavacaSoba, spavacaDugme);
+	}
+
+	/// <summary>
+	/// The shown bar moves 10% of the remaining gap per frame and stops once within 0.01.
+	/// </summary>
+	void PomeriTraku (ref float prikazano, int energija, DugmeSoba dugme) {
+		if (Mathf.Abs (prikazano - energija) > 0.01f) {
+			prikazano = Mathf.Lerp (prikazano, (float)energija, brzinaLerpa);
+			dugme.PodesiProgress (prikazano);
 		}
-		if (Mathf.Abs (trenutnaVrednostKuhinja - energijaKuhinjaSoba) > 0.01f) {
-			trenutnaVrednostKuhinja = Mathf.Lerp (trenutnaVrednostKuhinja, (float)energijaKuhinjaSoba, brzinaLerpa);
-			kuhinjaDugme.PodesiProgress (trenutnaVrednostKuhinja);
-		}
-		if (Mathf.Abs (trenutnaVrednostKupatilo - energijaKupatiloSoba) > 0.01f) {
-			trenutnaVrednostKupatilo = Mathf.Lerp (trenutnaVrednostKupatilo, (float)energijaKupatiloSoba, brzinaLerpa);
-			kupatiloDugme.PodesiProgress (trenutnaVrednostKupatilo);
-		}
-		if (Mathf.Abs (trenutnaVrednostSpavaca - energijaSpavacaSoba) > 0.01f) {
-			trenutnaVrednostSpavaca = Mathf.Lerp (trenutnaVrednostSpavaca, (float)energijaSpavacaSoba, brzinaLerpa);
-			spavacaDugme.PodesiProgress (trenutnaVrednostSpavaca);
-		}
+	}
+
+	/// <summary>
+	/// The energies fall by pad; the bedroom's only with iSpavaca (not while the pet sleeps).
+	/// </summary>
+	void Padni (int pad, bool iSpavaca) {
+		energijaDnevnaSoba = Mathf.Clamp (energijaDnevnaSoba - pad, 0, 100);
+		energijaKuhinjaSoba = Mathf.Clamp (energijaKuhinjaSoba - pad, 0, 100);
+		energijaKupatiloSoba = Mathf.Clamp (energijaKupatiloSoba - pad, 0, 100);
+		if (iSpavaca)
+			energijaSpavacaSoba = Mathf.Clamp (energijaSpavacaSoba - pad, 0, 100);
 	}
 }
