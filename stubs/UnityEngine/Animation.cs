@@ -8,7 +8,6 @@ namespace UnityEngine
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		Dictionary<string, int> ints = new Dictionary<string, int>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
-		object owner;
 
 		public HashSet<string> triggers { get; private set; } = new HashSet<string>();
 		public string currentState;
@@ -16,28 +15,22 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 
-		public Animator() { owner = this; }
-
-		// Instantiate copies components field by field; a copy takes its own parameters on its first write.
-		Animator Own()
+		internal override void PosleKopiranja()
 		{
-			if (ReferenceEquals(owner, this)) return this;
-			owner = this;
 			bools = new Dictionary<string, bool>(bools);
 			ints = new Dictionary<string, int>(ints);
 			floats = new Dictionary<string, float>(floats);
 			triggers = new HashSet<string>(triggers);
-			return this;
 		}
 
-		public void SetBool(string name, bool value) => Own().bools[name] = value;
+		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-		public void SetInteger(string name, int value) => Own().ints[name] = value;
+		public void SetInteger(string name, int value) => ints[name] = value;
 		public int GetInteger(string name) => ints.TryGetValue(name, out int v) ? v : 0;
-		public void SetFloat(string name, float value) => Own().floats[name] = value;
+		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
-		public void SetTrigger(string name) => Own().triggers.Add(name);
-		public void ResetTrigger(string name) => Own().triggers.Remove(name);
+		public void SetTrigger(string name) => triggers.Add(name);
+		public void ResetTrigger(string name) => triggers.Remove(name);
 		public bool TriggerSet(string name) => triggers.Contains(name);
 
 		public void Play(string stateName) => currentState = stateName;
@@ -74,31 +67,22 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		object owner;
 
 		public string playing;
 		public bool isPlaying { get; private set; }
 
-		public Animation() { owner = this; }
-
-		// Instantiate copies components field by field; a copy takes its own states on first use.
-		Dictionary<string, AnimationState> States()
+		internal override void PosleKopiranja()
 		{
-			if (!ReferenceEquals(owner, this))
-			{
-				owner = this;
-				var copy = new Dictionary<string, AnimationState>();
-				foreach (var p in states) copy[p.Key] = p.Value.Copy();
-				states = copy;
-			}
-			return states;
+			var copy = new Dictionary<string, AnimationState>();
+			foreach (var p in states) copy[p.Key] = p.Value.Copy();
+			states = copy;
 		}
 
 		public AnimationState this[string name]
 		{
 			get
 			{
-				if (!States().TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
 				return s;
 			}
 		}
@@ -107,7 +91,7 @@ namespace UnityEngine
 
 		public bool Play(string animation)
 		{
-			foreach (AnimationState s in States().Values) { s.enabled = false; s.weight = 0f; }
+			foreach (AnimationState s in states.Values) { s.enabled = false; s.weight = 0f; }
 			playing = animation;
 			isPlaying = true;
 			if (animation != null) { AnimationState s = this[animation]; s.enabled = true; s.weight = 1f; }
@@ -119,7 +103,7 @@ namespace UnityEngine
 		public void Stop()
 		{
 			isPlaying = false;
-			foreach (AnimationState s in States().Values) { s.enabled = false; s.time = 0f; }
+			foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0f; }
 		}
 
 		public bool IsPlaying(string name) => isPlaying && name == playing;

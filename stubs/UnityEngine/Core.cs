@@ -77,6 +77,8 @@ namespace UnityEngine
 		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		internal bool probudjen;
 		internal bool startovan;
+		/// <summary>Instantiate copies a component field by field; a component whose state is a collection takes its own copy here.</summary>
+		internal virtual void PosleKopiranja() { }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
@@ -270,7 +272,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				var k = (Component)c.Kopija();
 				k.gameObject = g; k.probudjen = false; k.startovan = false;
-				if (k is MonoBehaviour mb) mb.OcistiKorutine();
+				k.PosleKopiranja();
 				g.komponente.Add(k);
 				mapa[c] = k;
 			}
@@ -386,8 +388,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal readonly List<Coroutine> korutine = new List<Coroutine>();
-		internal void OcistiKorutine() { typeof(MonoBehaviour).GetField("korutine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, new List<Coroutine>()); }
+		internal List<Coroutine> korutine = new List<Coroutine>();
+		internal override void PosleKopiranja() { korutine = new List<Coroutine>(); }
 
 		public static void print(object o) { Debug.Log(o); }
 

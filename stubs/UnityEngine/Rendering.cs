@@ -54,18 +54,11 @@ namespace UnityEngine
 	{
 		Vector3[] positions = new Vector3[2];
 
-		public int positionCount
-		{
-			get => positions.Length;
-			set => Array.Resize(ref positions, Math.Max(0, value));
-		}
+		internal override void PosleKopiranja() { positions = (Vector3[])positions.Clone(); }
 
-		public void SetVertexCount(int count) => positionCount = count;
 		public void SetPosition(int index, Vector3 position)
 		{
-			if (index < 0 || index >= positions.Length) return;
-			positions = (Vector3[])positions.Clone(); // a copy made by Instantiate keeps its own points
-			positions[index] = position;
+			if (index >= 0 && index < positions.Length) positions[index] = position;
 		}
 		public Vector3 GetPosition(int index) => positions[index];
 	}
