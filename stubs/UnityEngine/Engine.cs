@@ -130,9 +130,8 @@ namespace UnityEngine
 			Application.loadedLevel = n;
 			Time.NovaScena();
 			if (scene.TryGetValue(n, out var graditelj)) graditelj();
-			foreach (var g in objekti.ToList())
-				foreach (var c in g.komponente.ToList())
-					if (c is MonoBehaviour m && NadjiMetod(m.GetType(), "OnLevelWasLoaded", 0) != null && g.trajan) Poruka(m, "OnLevelWasLoaded");
+			foreach (var g in objekti.Where(g => g.trajan).ToList())
+				foreach (var c in g.komponente.ToList()) Poruka(c, "OnLevelWasLoaded");
 		}
 
 		internal static void ZakaziUnistenje(Object o, float t) { zaUnistenje.Add((o, Time.time + t)); }
