@@ -98,8 +98,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) => Play(animation);
-
 		public void Stop()
 		{
 			isPlaying = false;

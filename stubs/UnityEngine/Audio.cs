@@ -8,8 +8,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		bool paused;
-
 		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
 		public float volume { get; set; } = 1f;
@@ -18,12 +16,9 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public float time { get; set; }
 
-		public void Play() { isPlaying = true; paused = false; }
-		public void Stop() { isPlaying = false; paused = false; time = 0f; }
-		public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }
-		public void UnPause() { if (paused) { isPlaying = true; paused = false; } }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; time = 0f; }
+		public void Pause() { isPlaying = false; }
 	}
 
 	public class AudioClip : Object
@@ -124,25 +119,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixer : Object
-	{
-		readonly Dictionary<string, float> values = new Dictionary<string, float>();
-		readonly Dictionary<string, AudioMixerSnapshot> snapshots = new Dictionary<string, AudioMixerSnapshot>();
+	public class AudioMixer : Object { }
 
-		public bool SetFloat(string name, float value) { values[name] = value; return true; }
-		public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
-
-		public AudioMixerSnapshot FindSnapshot(string name)
-		{
-			if (!snapshots.TryGetValue(name, out AudioMixerSnapshot s)) snapshots[name] = s = new AudioMixerSnapshot { name = name };
-			return s;
-		}
-	}
-
-	public class AudioMixerSnapshot : Object
-	{
-		public static AudioMixerSnapshot active;
-
-		public void TransitionTo(float timeToReach) => active = this;
-	}
+	public class AudioMixerSnapshot : Object { }
 }

@@ -136,8 +136,6 @@ namespace UnityEngine
 		public override int width => w;
 		public override int height => h;
 
-		public bool Resize(int width, int height) => Reinitialize(width, height);
-
 		public bool Reinitialize(int width, int height)
 		{
 			w = Math.Max(0, width);
@@ -154,23 +152,12 @@ namespace UnityEngine
 			return pixels[(y % h + h) % h * w + (x % w + w) % w];
 		}
 
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = Stored(color);
-		}
-
 		public Color[] GetPixels() => Array.ConvertAll(pixels, c => (Color)c);
 		public Color32[] GetPixels32() => (Color32[])pixels.Clone();
 
 		public void SetPixels(Color[] colors)
 		{
 			if (colors == null || colors.Length < pixels.Length) throw new ArgumentException("Texture2D.SetPixels: array size must be at least width*height");
-			for (int i = 0; i < pixels.Length; i++) pixels[i] = Stored(colors[i]);
-		}
-
-		public void SetPixels32(Color32[] colors)
-		{
-			if (colors == null || colors.Length < pixels.Length) throw new ArgumentException("Texture2D.SetPixels32: array size must be at least width*height");
 			for (int i = 0; i < pixels.Length; i++) pixels[i] = Stored(colors[i]);
 		}
 
@@ -207,16 +194,15 @@ namespace UnityEngine
 			catch (Exception) { return false; }
 		}
 
+		/// <summary>Reads the PNGs this stand-in writes (8-bit RGBA, not interlaced), as the game loads only its own pictures.</summary>
 		bool Decode(byte[] d)
 		{
 			byte[] sig = { 137, 80, 78, 71, 13, 10, 26, 10 };
 			if (d == null || d.Length < 8) return false;
 			for (int i = 0; i < 8; i++) if (d[i] != sig[i]) return false;
-			int pw = 0, ph = 0, depth = 0, type = -1;
-			byte[] palette = null, trns = null;
+			int pw = 0, ph = 0;
 			var idat = new MemoryStream();
-			int p = 8;
-			while (p + 8 <= d.Length)
+			for (int p = 8; p + 8 <= d.Length;)
 			{
 				int len = (d[p] << 24) | (d[p + 1] << 16) | (d[p + 2] << 8) | d[p + 3];
 				string kind = System.Text.Encoding.ASCII.GetString(d, p + 4, 4);
@@ -226,19 +212,14 @@ namespace UnityEngine
 				{
 					pw = (d[s] << 24) | (d[s + 1] << 16) | (d[s + 2] << 8) | d[s + 3];
 					ph = (d[s + 4] << 24) | (d[s + 5] << 16) | (d[s + 6] << 8) | d[s + 7];
-					depth = d[s + 8]; type = d[s + 9];
-					if (d[s + 10] != 0 || d[s + 11] != 0 || d[s + 12] != 0) return false;
+					if (d[s + 8] != 8 || d[s + 9] != 6 || d[s + 12] != 0) return false;
 				}
-				else if (kind == "PLTE") palette = d.AsSpan(s, len).ToArray();
-				else if (kind == "tRNS") trns = d.AsSpan(s, len).ToArray();
 				else if (kind == "IDAT") idat.Write(d, s, len);
 				else if (kind == "IEND") break;
 				p += 12 + len;
 			}
-			int channels = type switch { 0 => 1, 2 => 3, 3 => 1, 4 => 2, 6 => 4, _ => 0 };
-			bool depthOk = type == 0 || type == 3 ? depth is 1 or 2 or 4 or 8 : depth == 8;
-			if (channels == 0 || !depthOk || pw <= 0 || ph <= 0 || (type == 3 && palette == null)) return false;
-			int bpp = Math.Max(1, channels * depth / 8), stride = (pw * channels * depth + 7) / 8;
+			if (pw <= 0 || ph <= 0) return false;
+			int stride = pw * 4;
 			byte[] raw = new byte[(stride + 1) * ph];
 			idat.Position = 0;
 			using (var zs = new ZLibStream(idat, CompressionMode.Decompress)) zs.ReadExactly(raw);
@@ -250,7 +231,7 @@ namespace UnityEngine
 				Array.Copy(raw, row * (stride + 1) + 1, cur, 0, stride);
 				for (int i = 0; i < stride; i++)
 				{
-					int a = i >= bpp ? cur[i - bpp] : 0, b = prev[i], c = i >= bpp ? prev[i - bpp] : 0;
+					int a = i >= 4 ? cur[i - 4] : 0, b = prev[i], c = i >= 4 ? prev[i - 4] : 0;
 					cur[i] += f switch
 					{
 						0 => 0,
@@ -262,38 +243,13 @@ namespace UnityEngine
 					};
 				}
 				int ty = ph - 1 - row;
-				for (int x = 0; x < pw; x++)
-				{
-					Color32 px;
-					if (depth < 8)
-					{
-						int bit = x * depth, v = (cur[bit >> 3] >> (8 - depth - (bit & 7))) & ((1 << depth) - 1);
-						if (type == 3) px = Pal(palette, trns, v);
-						else { byte g = (byte)(v * 255 / ((1 << depth) - 1)); px = new Color32(g, g, g, 255); }
-					}
-					else
-					{
-						int o = x * channels;
-						px = type switch
-						{
-							0 => new Color32(cur[o], cur[o], cur[o], 255),
-							2 => new Color32(cur[o], cur[o + 1], cur[o + 2], 255),
-							3 => Pal(palette, trns, cur[o]),
-							4 => new Color32(cur[o], cur[o], cur[o], cur[o + 1]),
-							_ => new Color32(cur[o], cur[o + 1], cur[o + 2], cur[o + 3])
-						};
-					}
-					res[ty * pw + x] = px;
-				}
+				for (int x = 0; x < pw; x++) res[ty * pw + x] = new Color32(cur[x * 4], cur[x * 4 + 1], cur[x * 4 + 2], cur[x * 4 + 3]);
 				(prev, cur) = (cur, prev);
 			}
 			w = pw; h = ph; pixels = res;
 			format = TextureFormat.ARGB32;
 			return true;
 		}
-
-		static Color32 Pal(byte[] pal, byte[] trns, int i) =>
-			new Color32(pal[i * 3], pal[i * 3 + 1], pal[i * 3 + 2], trns != null && i < trns.Length ? trns[i] : (byte)255);
 
 		static int Paeth(int a, int b, int c)
 		{
