@@ -6,9 +6,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class IgreUSceniTest : Pomoc, IDisposable
+public class IgreUSceniTest : HudPomoc, IDisposable
 {
-	Camera hud, glavna;
+	Camera glavna;
 	KontrolaProtokaKrozEkrane ruter;
 	GameObject[] sobe, sobe3D, ekrani;
 	Animator ljubimac;
@@ -18,7 +18,6 @@ public class IgreUSceniTest : Pomoc, IDisposable
 	Konac konac;
 	SlushanjeMuzikeSoba muzika;
 	SviranjeSoba klavir;
-	int brojDugmadi;
 
 	public IgreUSceniTest() { Nuliraj(); }
 	void IDisposable.Dispose() { Nuliraj(); Dispose(); }
@@ -127,23 +126,6 @@ public class IgreUSceniTest : Pomoc, IDisposable
 
 	static AudioSource[] Zvuci(int n, Component c) => Enumerable.Range(0, n).Select(i => c.gameObject.AddComponent<AudioSource>()).ToArray();
 
-	/// <summary>A HUD button: a box in the HUD camera's view, one grid cell each.</summary>
-	GameObject Dugme(string ime, Component roditelj)
-	{
-		var d = new GameObject(ime);
-		d.transform.parent = roditelj.transform;
-		int n = brojDugmadi++;
-		d.transform.position = hud.transform.position + new Vector3(-2.4f + n % 9 * 0.6f, 4.5f - n / 9 * 0.6f, 5);
-		d.transform.localScale = Vector3.one * 0.5f;
-		d.AddComponent<BoxCollider>();
-		return d;
-	}
-
-	void Dugmad(Component roditelj, params string[] imena)
-	{
-		foreach (string ime in imena) Dugme(ime, roditelj);
-	}
-
 	/// <summary>A 3D object in the main camera's view.</summary>
 	static void Telo(string ime, GameObject roditelj, float x, float y)
 	{
@@ -154,27 +136,6 @@ public class IgreUSceniTest : Pomoc, IDisposable
 		g.AddComponent<BoxCollider>();
 	}
 
-	Vector3 Ekran(string ime, Camera kamera = null) => (kamera ?? hud).WorldToScreenPoint(GameObject.Find(ime).transform.position);
-
-	void Klik(string ime, Camera kamera = null)
-	{
-		Input.Press(Ekran(ime, kamera));
-		Engine.Frame();
-		Input.Release();
-		Engine.Frame();
-	}
-
-	static void Taster(KeyCode k)
-	{
-		Input.PressKey(k);
-		Engine.Frame();
-		Input.ReleaseKey(k);
-		Engine.Frame();
-	}
-
-	static string[] Pozivi(string metod) => AndroidJavaObject.CallsTo(metod).Select(c => string.Join(",", c.Args)).ToArray();
-
-	static int Otvoren(GameObject[] niz) => Array.FindIndex(niz, g => g.activeSelf);
 
 	static int Svira(AudioSource[] niz) => Array.FindIndex(niz, a => a.isPlaying);
 

@@ -190,10 +190,7 @@ public class JajaTest : ScenaIgrice
 		Tapni(kamera, prazno);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(tut.gameObject.activeSelf);
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frame();
+		Nazad();
 		Assert.False(tut.gameObject.activeSelf);
 	}
 }

@@ -6,13 +6,11 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class MeniTest : Pomoc, IDisposable
+public class MeniTest : HudPomoc, IDisposable
 {
 	KontrolaProtokaKrozEkrane ruter;
 	GameObject[] sobe, sobe3D, ekrani, dijalozi;
-	Camera hud;
 	SettingsEkran podesavanja;
-	int brojDugmadi;
 
 	public MeniTest() { Nuliraj(); }
 	void IDisposable.Dispose() { Nuliraj(); Dispose(); }
@@ -101,54 +99,11 @@ public class MeniTest : Pomoc, IDisposable
 		koren.SetActive(true);
 	}
 
-	GameObject Dugme(string ime, Component roditelj)
-	{
-		var d = new GameObject(ime);
-		d.transform.parent = roditelj.transform;
-		int n = brojDugmadi++;
-		d.transform.position = hud.transform.position + new Vector3(-2.4f + n % 9 * 0.6f, 4.5f - n / 9 * 0.6f, 5);
-		d.transform.localScale = Vector3.one * 0.5f;
-		d.AddComponent<BoxCollider>();
-		return d;
-	}
-
-	void Dugmad(Component roditelj, params string[] imena)
-	{
-		foreach (string ime in imena) Dugme(ime, roditelj);
-	}
-
-	/// <summary>Press and release on the visible object of that name, seen through the given camera (the HUD camera by default).</summary>
-	void Klik(string ime, Camera kamera = null)
-	{
-		Input.Press((kamera ?? hud).WorldToScreenPoint(GameObject.Find(ime).transform.position));
-		Engine.Frame();
-		Input.Release();
-		Engine.Frame();
-	}
-
-	static void Nazad()
-	{
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frame();
-	}
-
 	void Pokreni()
 	{
 		Napravi<Komunikacija>("Komunikacija");
 		Scena1();
 		Engine.Frame();
-	}
-
-	static string[] Pozivi(string metod)
-	{
-		return AndroidJavaObject.CallsTo(metod).Select(c => string.Join(",", c.Args)).ToArray();
-	}
-
-	static int Otvoren(GameObject[] niz)
-	{
-		return Array.FindIndex(niz, g => g.activeSelf);
 	}
 
 	[Fact]

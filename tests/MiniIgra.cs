@@ -40,15 +40,6 @@ public abstract class MiniIgra : Pomoc
 	}
 	protected static void Tapni(GameObject g) { Tapni(g.transform.position); }
 
-	/// <summary>The phone's Back: down one frame, up the next.</summary>
-	protected static void Nazad()
-	{
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frame();
-	}
-
 	/// <summary>Runs frames while the condition holds, for at most a minute of play.</summary>
 	protected static void Dok(System.Func<bool> uslov)
 	{

@@ -117,10 +117,7 @@ public class MiniIgreBezKontroleraTest : ScenaIgrice
 		Engine.RegisterScene(6, () => { izgradnje++; Jump(out _, out _); });
 		Application.LoadLevel(6);
 		Engine.Frame();
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frame();
+		Nazad();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(GameObject.Find("PauzaMeni"));
 		GameObject.Find("kobeGlavni").GetComponent<Pudla>().PauzaMeni.SetActive(true);

@@ -97,7 +97,6 @@ public class NovciTest : Pomoc, IDisposable
 		return g.transform;
 	}
 	void Tapni(string ime) { Input.Press(hud.WorldToScreenPoint(GameObject.Find(ime).transform.position)); Engine.Frame(); Input.Release(); Engine.Frame(); }
-	static void Nazad() { Input.PressKey(KeyCode.Escape); Engine.Frame(); Input.ReleaseKey(KeyCode.Escape); Engine.Frame(); }
 	/// <summary>A finger drags up across the screen for a fifth of a second.</summary>
 	static void Vuci() { Input.Press(new Vector2(360, 100)); Engine.Frame(); Input.Move(new Vector2(360, 1200)); Engine.Frames(5); Input.Release(); Engine.Frame(); }
 	static void Ponovo(Component c) { c.gameObject.SetActive(false); c.gameObject.SetActive(true); }

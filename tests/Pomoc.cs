@@ -1,6 +1,7 @@
 // Test helpers: each test starts from an empty scene, fresh PlayerPrefs in a temporary data folder, time and input reset.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -59,10 +60,58 @@ public abstract class Pomoc : IDisposable
 		return c;
 	}
 
+	/// <summary>A key down one frame and up the next; Escape is the phone's Back.</summary>
+	protected static void Taster(KeyCode k)
+	{
+		Input.PressKey(k);
+		Engine.Frame();
+		Input.ReleaseKey(k);
+		Engine.Frame();
+	}
+	protected static void Nazad() { Taster(KeyCode.Escape); }
+
 	static GameObject Prazan(string ime, GameObject roditelj)
 	{
 		var p = new GameObject(ime);
 		p.transform.parent = roditelj.transform;
 		return p;
 	}
+}
+
+/// <summary>Scene 1 with its HUD buttons laid out in a grid in the HUD camera's view.</summary>
+public abstract class HudPomoc : Pomoc
+{
+	protected Camera hud;
+	protected int brojDugmadi;
+
+	/// <summary>A HUD button: a box in the HUD camera's view, one grid cell each.</summary>
+	protected GameObject Dugme(string ime, Component roditelj)
+	{
+		var d = new GameObject(ime);
+		d.transform.parent = roditelj.transform;
+		int n = brojDugmadi++;
+		d.transform.position = hud.transform.position + new Vector3(-2.4f + n % 9 * 0.6f, 4.5f - n / 9 * 0.6f, 5);
+		d.transform.localScale = Vector3.one * 0.5f;
+		d.AddComponent<BoxCollider>();
+		return d;
+	}
+
+	protected void Dugmad(Component roditelj, params string[] imena)
+	{
+		foreach (string ime in imena) Dugme(ime, roditelj);
+	}
+
+	protected Vector3 Ekran(string ime, Camera kamera = null) { return (kamera ?? hud).WorldToScreenPoint(GameObject.Find(ime).transform.position); }
+
+	/// <summary>Press and release on the visible object of that name, seen through the given camera (the HUD camera by default).</summary>
+	protected void Klik(string ime, Camera kamera = null)
+	{
+		Input.Press(Ekran(ime, kamera));
+		Engine.Frame();
+		Input.Release();
+		Engine.Frame();
+	}
+
+	protected static string[] Pozivi(string metod) { return AndroidJavaObject.CallsTo(metod).Select(c => string.Join(",", c.Args)).ToArray(); }
+	protected static int Otvoren(GameObject[] niz) { return Array.FindIndex(niz, g => g.activeSelf); }
 }

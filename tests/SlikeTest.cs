@@ -271,13 +271,6 @@ public class SlikeTest : Pomoc
 		Assert.Empty(Engine.Errors);
 	}
 
-	static void Nazad()
-	{
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frame();
-	}
 	string Prikazana() { Klik("ShareDefaulDugme"); return Poslato("ShareSlikeDefault"); }
 
 	[Fact]

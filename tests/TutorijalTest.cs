@@ -176,10 +176,8 @@ public class TutorijalTest : Pomoc
 		PlayerPrefs.DeleteKey("PresaoTutorijal");
 		Scena12();
 		Engine.Frame();
-		Input.PressKey(KeyCode.Escape);
-		Engine.Frame();
-		Input.ReleaseKey(KeyCode.Escape);
-		Engine.Frames(3);
+		Nazad();
+		Engine.Frames(2);
 		Assert.True(PlayerPrefs.HasKey("PresaoTutorijal"));
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1000, PlayerPrefs.GetInt("brojKoina", 1000));
