@@ -111,16 +111,7 @@ public class IgreUSceniTest : HudPomoc, IDisposable
 		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra2");
 		ruter = Napravi<KontrolaProtokaKrozEkrane>("KontrolaProtokaKrozEkrane", t);
 
-		var skripte = koren.GetComponentsInChildren<MonoBehaviour>();
-		var poTipu = skripte.Append(energija).GroupBy(m => m.GetType()).ToDictionary(g => g.Key, g => g.First());
-		foreach (var m in skripte)
-			foreach (var f in m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-			{
-				if (f.FieldType == typeof(Camera)) f.SetValue(m, hud);
-				else if (f.GetValue(m) == null && poTipu.TryGetValue(f.FieldType, out var d)) f.SetValue(m, d);
-				else if (f.GetValue(m) == null && f.FieldType.IsArray) f.SetValue(m, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-			}
-		koren.SetActive(true);
+		Povezi(koren, energija);
 		Engine.Frame();
 	}
 

@@ -112,6 +112,22 @@ public abstract class HudPomoc : Pomoc
 		Engine.Frame();
 	}
 
+	/// <summary>Links the scene's scripts as the inspector would: every camera field to the HUD camera, an empty field
+	/// of a script's type to that script (or to energija), an empty array to an empty one; then wakes the scene.</summary>
+	protected void Povezi(GameObject koren, EnergyKontroler energija)
+	{
+		var skripte = koren.GetComponentsInChildren<MonoBehaviour>();
+		var poTipu = skripte.Append(energija).GroupBy(m => m.GetType()).ToDictionary(g => g.Key, g => g.First());
+		foreach (var m in skripte)
+			foreach (var f in m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.FieldType == typeof(Camera)) f.SetValue(m, hud);
+				else if (f.GetValue(m) == null && poTipu.TryGetValue(f.FieldType, out var d)) f.SetValue(m, d);
+				else if (f.GetValue(m) == null && f.FieldType.IsArray) f.SetValue(m, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+			}
+		koren.SetActive(true);
+	}
+
 	protected static string[] Pozivi(string metod) { return AndroidJavaObject.CallsTo(metod).Select(c => string.Join(",", c.Args)).ToArray(); }
 	protected static int Otvoren(GameObject[] niz) { return Array.FindIndex(niz, g => g.activeSelf); }
 }
