@@ -148,24 +148,32 @@ public class FoodDropTest : MiniIgra
 	}
 
 	[Fact]
-	public void EightGoodFoodsMissedEndTheRunWhileBadOnesMissedAreFree()
+	public void EightGoodFoodsMissedEndTheRunWhileBadOnesMissedAreFreeAndCoinsCaughtArePaid()
 	{
 		Pocni();
-		int promasaja = 0;
+		int promasaja = 0, novcica = 0, uhvacenih = 0;
 		for (int n = 0; promasaja < 8; n++)
 		{
 			Assert.True(n < 100);
+			// Good food is caught until two coins are; then it all goes past.
 			var v = Padne();
-			if (v.parent == ok2) promasaja++;
+			bool dobra = v.parent == ok2;
+			if (dobra && novcica < 2)
+			{
+				if (v.name == "coinHolder") novcica++;
+				uhvacenih++;
+				Stigne(v, hvata);
+				continue;
+			}
+			if (dobra) promasaja++;
 			Stigne(v, dno);
 			if (promasaja == 7) Assert.Equal("7/8", dno.PromashajiText.text);
 			Assert.Equal(promasaja < 8, igra.gameObject.activeSelf);
 		}
 		Assert.Equal("", dno.PromashajiText.text);
 		Assert.True(igra.KrajEkranGame.activeSelf);
-		Assert.Equal("0", dno.ScoreText.text);
-		Assert.False(PlayerPrefs.HasKey("HighScoreVocke"));
-		Assert.Equal(100, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal(uhvacenih.ToString(), dno.ScoreText.text);
+		Assert.Equal(102, PlayerPrefs.GetInt("brojKoina"));
 	}
 
 	[Fact]

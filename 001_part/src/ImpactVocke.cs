@@ -21,12 +21,13 @@ public class ImpactVocke : MonoBehaviour {
 	/// scene loads.
 	/// </summary>
 	public static int Score=0,High;
-	private int brojSkupljenihCoina;
+	private static int brojSkupljenihCoina;
 	public TextMesh brojCoina,brojCoinaKraj;
 
 	// Use this for initialization
 	void Start () {
         Score = 0;
+		brojSkupljenihCoina = 0;
 		// Only the miss zone loads and shows the high score.
 		if(!Majmun)
 		{
