@@ -343,6 +343,9 @@ public class MeniTest : HudPomoc, IDisposable
 		Assert.Equal(5, Otvoren(ekrani));
 		Assert.Equal(-1, Otvoren(sobe));
 		Assert.NotNull(GameObject.Find("Komunikacija"));
+		Application.LoadLevel(1);
+		Engine.Frames(2);
+		Assert.Equal(0, Otvoren(sobe));
 		Assert.Empty(Engine.Errors);
 	}
 

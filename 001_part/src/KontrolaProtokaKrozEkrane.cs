@@ -49,6 +49,7 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour {
 		// Every branch activates all DecorEkrani, which are then reached through the room-switch
 		// calls.
 		if (izIgrica) {
+			izIgrica = false;
 			LoaderGame.SetActive (false);
 			UpaliMiniGames ();
 			for (int i = 0; i < DecorEkrani.Length; i++) {
