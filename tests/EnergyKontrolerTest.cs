@@ -54,8 +54,20 @@ public class EnergyKontrolerTest : Pomoc
 	[Fact]
 	public void TimeAwayLowersEveryNeedToZeroButFillsTheSleepOfAPetLeftAsleep()
 	{
-		Odsutan(10);
 		var ek = Energija();
+		Engine.Frame();
+		for (int i = 0; i < 2; i++)
+		{
+			ek.SendMessage("OnApplicationPause", true);
+			var izlaz = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("StaroVremeIzlaz")));
+			PlayerPrefs.SetString("StaroVremeIzlaz", izlaz.AddSeconds(-170).ToBinary().ToString());
+			ek.SendMessage("OnApplicationPause", false);
+		}
+		Assert.Equal(44, ek.VratiEnergijuKuhinja());
+
+		Engine.Reset(folder);
+		Odsutan(10);
+		ek = Energija();
 		Assert.Equal(0, ek.VratiEnergijuKuhinja() + ek.VratiEnergijuKupatilo() + ek.VratiEnergijuSpavaca());
 		Assert.True(EnergyKontroler.smorenJe && EnergyKontroler.gladanJe && EnergyKontroler.pishkiMuSe && EnergyKontroler.kakiMuSe && EnergyKontroler.umoranJe);
 		Assert.Equal(0, PlayerPrefs.GetInt("EnergijaKuhinja", -1));

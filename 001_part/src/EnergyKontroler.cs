@@ -56,7 +56,6 @@ public class EnergyKontroler : MonoBehaviour {
 		}
 		poceoMiniIgricu = false;
 		odigraoMiniIgricu = false;
-		vremePada = Time.time;
 		ProveriEnergijuCistoce ();
 		dnevnaDugme.PodesiProgress (trenutnaVrednostDnevna);
 		kuhinjaDugme.PodesiProgress (trenutnaVrednostKuhinja);
@@ -66,9 +65,10 @@ public class EnergyKontroler : MonoBehaviour {
 
 	/// <summary>
 	/// Lowers the energies by the time since the energies were last saved; a pet left asleep fills
-	/// its bedroom energy instead. The result is saved with the new time.
+	/// its bedroom energy instead. The seconds short of a whole fall carry over to the next one.
 	/// </summary>
 	void ProteklaOdsutnost () {
+		double ostatak = 0;
 		if (PlayerPrefs.HasKey ("StaroVremeIzlaz")) {
 			double sekunde = DateTime.Now.Subtract (DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("StaroVremeIzlaz")))).TotalSeconds;
 			if (sekunde > 0) {
@@ -76,19 +76,24 @@ public class EnergyKontroler : MonoBehaviour {
 				Padni ((int)(sekunde / sekundiPoPadu), !spavao);
 				if (spavao)
 					energijaSpavacaSoba = Mathf.Clamp (energijaSpavacaSoba + (int)(sekunde / sekundiPoSnu), 0, 100);
+				ostatak = sekunde % sekundiPoPadu;
 			}
 		}
+		vremePada = Time.time - (float)ostatak;
 		PodesiPotrebe ();
 		SacuvajEnergije ();
 	}
 
+	/// <summary>
+	/// The time is stamped less the seconds since the last fall, so they count toward the next one.
+	/// </summary>
 	public void SacuvajEnergije () {
 		PlayerPrefs.SetInt ("EnergijaSobaIgra", energijaDnevnaSoba);
 		PlayerPrefs.SetInt ("EnergijaKuhinja", energijaKuhinjaSoba);
 		PlayerPrefs.SetInt ("EnergijaKupatilo", energijaKupatiloSoba);
 		PlayerPrefs.SetInt ("EnergijaSpavacaSoba", energijaSpavacaSoba);
 		PlayerPrefs.SetInt ("trenutnaVrednostCistoce", trenutnaVrednostCistoce);
-		PlayerPrefs.SetString ("StaroVremeIzlaz", DateTime.Now.ToBinary ().ToString ());
+		PlayerPrefs.SetString ("StaroVremeIzlaz", DateTime.Now.AddSeconds (vremePada - Time.time).ToBinary ().ToString ());
 	}
 
 	void OnApplicationPause (bool pauza) {
