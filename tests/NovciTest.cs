@@ -182,13 +182,6 @@ public class NovciTest : Pomoc, IDisposable
 	}
 	static XElement[] Xml(string put) { return XDocument.Load(Path.Combine(Resources.Folder, put + ".xml")).Root.Elements().ToArray(); }
 
-	/// <summary>Stands for the absent decor screen that the locked-item dialog hands a purchase to.</summary>
-	class Dekor : MonoBehaviour
-	{
-		public int kupljeno;
-		void KupioJeEksterno() { kupljeno++; }
-	}
-
 	// J27
 	[Fact]
 	public void BalanceStartsAt1000CountsUpToWhatIsAddedAndRefusesWhatItCannotPay()
@@ -289,19 +282,23 @@ public class NovciTest : Pomoc, IDisposable
 	public void ItemLockedUntilALevelCosts2000MoreAndGoesToItsRoom()
 	{
 		var dijalog = Dijalog<LockedUntilDijalog>(4, null, "BuyNowDugme", "xDugme");
-		var kuhinja = dijalog.kuhinjaDress.AddComponent<Dekor>();
+		dijalog.kuhinjaDress.AddComponent<KupljeniDekor>();
 		PlayerPrefs.SetInt("brojKoina", 3000);
 		Pokreni();
 		LockedUntilDijalog.tipKupovine = tipItemaKojiSeKupuje.kuhinjaZid;
+		LockedUntilDijalog.redBrojItema = 3;
 		LockedUntilDijalog.originalnaCenaItema = 500;
 		ruter.SendMessage("UpaliLockedUntilLevelDijalog", 12);
 		Assert.Equal(("12", "2500"), (ruter.lockedUntilText.text, dijalog.aktuelnaCenaText.text));
 		Tapni("BuyNowDugme");
-		Assert.Equal((500, 1, false), (Novci(), kuhinja.kupljeno, dijalog.gameObject.activeSelf));
+		Assert.Equal((500, false), (Novci(), dijalog.gameObject.activeSelf));
+		Assert.True(PlayerPrefsX.GetBoolArray("kupljeniZidoviKuhinja", false, 20)[3]);
 
+		LockedUntilDijalog.redBrojItema = 4;
 		ruter.SendMessage("UpaliLockedUntilLevelDijalog", 12);
 		Tapni("BuyNowDugme");
-		Assert.Equal((500, 1, false), (Novci(), kuhinja.kupljeno, dijalog.gameObject.activeSelf));
+		Assert.Equal((500, false), (Novci(), dijalog.gameObject.activeSelf));
+		Assert.False(PlayerPrefsX.GetBoolArray("kupljeniZidoviKuhinja", false, 20)[4]);
 		Assert.True(dijalozi.dijaloziSvi[3].activeSelf);
 	}
 
