@@ -180,7 +180,7 @@ public class JajaTest : ScenaIgrice
 	}
 
 	[Fact]
-	public void TutorialTapOffTheOverlayRunsTimeButLeavesItAndBackClosesIt()
+	public void TutorialTapOffTheOverlayKeepsTimeFrozenAndBackClosesIt()
 	{
 		var tut = Napravi<TutorialEggs>("TutorialEggs");
 		tut.HudCamera = kamera;
@@ -188,9 +188,10 @@ public class JajaTest : ScenaIgrice
 		var prazno = new GameObject("Prazno");
 		prazno.transform.position = new Vector3(2, 4, 0);
 		Tapni(kamera, prazno);
-		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0f, Time.timeScale);
 		Assert.True(tut.gameObject.activeSelf);
 		Nazad();
 		Assert.False(tut.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
 	}
 }

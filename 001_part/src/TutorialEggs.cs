@@ -65,11 +65,10 @@ public class TutorialEggs : MonoBehaviour
     void KlikNa2DObjekat(string imeObjekta)
     {
         Debug.Log(imeObjekta);
-        // Any completed tap resumes time, even if it did not close the overlay.
-        Time.timeScale = 1;
         dugme.Play();
         if (imeObjekta == "TutorialEggs")
         {
+            Time.timeScale = 1;
             gameObject.SetActive(false);
         }
     }
