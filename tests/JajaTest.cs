@@ -147,6 +147,17 @@ public class JajaTest : ScenaIgrice
 	}
 
 	[Fact]
+	public void CrownWhenSignedInLeavesTheGameOverMenuUpAndAsksNoSignIn()
+	{
+		PlayerPrefs.SetInt("logovannagoogle", 1);
+		kraj.gameObject.SetActive(true);
+		Engine.Frame();
+		Tapni(kamera, kraj.CrownButton);
+		Assert.True(kraj.gameObject.activeSelf);
+		Assert.False(prijava.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void ConfirmDialogClosesOnXAndOnCheckLoadsTheStoredLevel()
 	{
 		potvrda.gameObject.SetActive(true);

@@ -74,10 +74,6 @@ public class SkriptaZaGameOver : MonoBehaviour {
 					}else{
 						GameObject.Find("Komunikacija").SendMessage("LeaderBoard_Unity");
 					}
-					// This runs whichever branch was taken, so the sign-in dialog request is
-					// always sent.
-					GameObject.Find("OrtografskaKamera").SendMessage("podigniLogInDijalogZaGoogleSignIn");
-					this.gameObject.SetActive(false);
 				}else  if(hit.transform == CancelButton.transform){	
 					Resume();
 				}else  if(hit.transform == MoreAppsButton.transform){
