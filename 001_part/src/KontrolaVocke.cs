@@ -19,8 +19,8 @@ public class KontrolaVocke : MonoBehaviour {
                     GameObject.Find("Achievements").SendMessage("PovecajFood");
 		// A frame rate of 300 asks for the highest rate the device allows.
 		Application.targetFrameRate = 300;
-		// Real time is used, so the drop rate keeps rising even while timeScale is 0.
-		PocetnoVreme = Time.realtimeSinceStartup;
+		// Game time is used, so time spent paused does not raise the drop rate.
+		PocetnoVreme = Time.time;
 		Invoke("Baci",1);
 
 	}
@@ -38,27 +38,27 @@ public class KontrolaVocke : MonoBehaviour {
 			BaciOk();
 		}
 		////u odnosu na vreme pravi
-		if(Time.realtimeSinceStartup- PocetnoVreme < 10)
+		if(Time.time- PocetnoVreme < 10)
 			{
 				Invoke("Baci",1.5f);
 			}
-			else if(Time.realtimeSinceStartup- PocetnoVreme < 20)
+			else if(Time.time- PocetnoVreme < 20)
 			{
 				Invoke("Baci",0.8f);
 			}
-			else if(Time.realtimeSinceStartup- PocetnoVreme < 40)
+			else if(Time.time- PocetnoVreme < 40)
 			{
 				Invoke("Baci",0.6f);
 			}
-			else if(Time.realtimeSinceStartup- PocetnoVreme < 70)
+			else if(Time.time- PocetnoVreme < 70)
 			{
 				Invoke("Baci",0.5f);
 			}
-			else if(Time.realtimeSinceStartup- PocetnoVreme < 100)
+			else if(Time.time- PocetnoVreme < 100)
 			{
 				Invoke("Baci",0.4f);
 			}
-			else if(Time.realtimeSinceStartup- PocetnoVreme < 200)
+			else if(Time.time- PocetnoVreme < 200)
 			{
 				Invoke("Baci",0.375f);
 			}
