@@ -5,7 +5,7 @@ using System.Collections;
 /// Pause menu that resumes through "kobeGlavni"'s Odpauziraj.
 /// </summary>
 public class PauzaJump : MonoBehaviour {
-	private string rez;
+	private string rez = string.Empty;
 	public GameObject HUD;
 	private bool poceoUcitavanje;
 
