@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class pauzaEkranbubble : MonoBehaviour 
 {
-	string rez;
+	string rez = string.Empty;
 	public GameObject loader;
 	void Start () {
 	
