@@ -4,7 +4,7 @@ using System.Collections;
 public class KrajEkranbubble : MonoBehaviour 
 {
 	public TextMesh lastScore,bestScore;
-	string rez;
+	string rez = string.Empty;
 	public int KojaIgrica; // 1 bombardovanje, 2 mini pinball, 3 ne mrdaj, 4 popni se, 5 skapi vazduh
 	public GameObject doubleDugme,puta2;
 	public TextMesh coinsWon;
