@@ -376,6 +376,7 @@ public class KuglaIspaljivanje : MonoBehaviour
 		}
 		else
 		{
+			StopCoroutine("VatraEfekat");
 			vatraEfekat.SetActive(false);
 			SpriteRenderer sprite= GetComponent<SpriteRenderer>();
 			if(arg==0)
