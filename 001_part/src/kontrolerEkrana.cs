@@ -18,6 +18,7 @@ public class kontrolerEkrana : MonoBehaviour
 		Time.timeScale=1;
 		KrajIgre=false;
 		Pauza=false;
+		aktivanTutorijal=false;
 	
 		UgasiSveEkrane();
 
