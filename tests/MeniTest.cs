@@ -70,7 +70,7 @@ public class MeniTest : HudPomoc, IDisposable
 			"MoreGamesDugme");
 		Dugmad(Zameni<HowToEkran>(ekrani, 1, "1HowToEkran"), "xDugme", "TutorijalDugme");
 		Dugmad(Zameni<JezikEkran>(ekrani, 15, "15JezikEkran"), "xDugme");
-		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme");
+		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme", "Igra2");
 		Dugmad(Zameni<AboutUsEkran>(ekrani, 17, "17AboutUsEkran"), "xAboutDugme", "DugmeAdMob", "DugmeFAN", "DugmeChartboost", "DugmeMoPub",
 			"DugmeMobileCore", "DugmeFlurry", "DugmeVServ", "DugmeUnityAds", "DugmeAdColony", "DugmeApLovin", "DugmeMailUs");
 		Dugmad(Zameni<LegalEkranSkripta>(ekrani, 18, "18LegalEkran"), "xLegalDugme", "ContactDugme", "PrivacyDugme", "CreditsDugme");
@@ -312,6 +312,20 @@ public class MeniTest : HudPomoc, IDisposable
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.True(KontrolaProtokaKrozEkrane.izIgrica && EnergyKontroler.poceoMiniIgricu);
 		Assert.Contains("Pokrece:4watchOut", Pozivi("LogujDogadjaj"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void InSceneMiniGamesStartInASceneWithoutKomunikacija()
+	{
+		Scena1();
+		Engine.Frame();
+		foreach (var (igra, soba) in new[] { ("Igra1", 11), ("Igra2", 13) })
+		{
+			ruter.UpaliMiniGames();
+			Klik(igra);
+			Assert.Equal(soba, Otvoren(sobe));
+		}
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -163,10 +163,11 @@ public class MiniGamesEkran : MonoBehaviour {
                 
                 Debug.Log("upali PKM igricu ");
 				
-				// Unlike the other branches, these logging calls are made even when no
-				// Komunikacija object exists.
-				GameObject.Find("Komunikacija").SendMessage("LogujDogadjaj", "Pokrece:PapirKamenMakaze");
-				GameObject.Find("Komunikacija").SendMessage("LogujDogadjajFB", "Pokrece:PapirKamenMakaze");
+				if(GameObject.Find("Komunikacija") != null)
+				{
+					GameObject.Find("Komunikacija").SendMessage("LogujDogadjaj", "Pokrece:PapirKamenMakaze");
+					GameObject.Find("Komunikacija").SendMessage("LogujDogadjajFB", "Pokrece:PapirKamenMakaze");
+				}
 				
                 GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPKMSobu");
 				gameObject.SetActive(false);
@@ -182,8 +183,11 @@ public class MiniGamesEkran : MonoBehaviour {
                 
                 Debug.Log("upali Pozoriste igricu ");
 				
-				GameObject.Find("Komunikacija").SendMessage("LogujDogadjaj", "Pokrece:PuppetShow");
-				GameObject.Find("Komunikacija").SendMessage("LogujDogadjajFB", "Pokrece:PuppetShow");
+				if(GameObject.Find("Komunikacija") != null)
+				{
+					GameObject.Find("Komunikacija").SendMessage("LogujDogadjaj", "Pokrece:PuppetShow");
+					GameObject.Find("Komunikacija").SendMessage("LogujDogadjajFB", "Pokrece:PuppetShow");
+				}
 				
                 GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPozoristeSobu");
 				gameObject.SetActive(false);
