@@ -586,10 +586,11 @@ public class NovciTest : Pomoc, IDisposable
 
 	[Theory]
 	[InlineData(1, 21, 300)]
+	[InlineData(6, 100, 500)]
 	[InlineData(17, 401, 1000)]
 	[InlineData(61, 1001, 2000)]
-	[InlineData(70, 1001, 2000)]
-	public void LevelUpNeedsMoreThanTheLevelsBarAndPaysTheNewLevelsReward(int od, int poena, int dobitak)
+	[InlineData(70, 1000, 2000)]
+	public void LevelUpNeedsAFullBarAndPaysTheNewLevelsReward(int od, int poena, int dobitak)
 	{
 		var nivo = Nivo(od);
 		Pokreni();

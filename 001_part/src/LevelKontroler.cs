@@ -84,7 +84,7 @@ public class LevelKontroler : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// Runs only when the smoothed ratio passes 1, so level-up waits for the bar to catch up.
+    /// Runs only when the smoothed ratio passes 0.99, so level-up waits for the bar to catch up.
     /// </summary>
     private void ProveriPoene() { 
 		if (level < 62) {
@@ -183,7 +183,7 @@ public class LevelKontroler : MonoBehaviour {
 		
 		// Eases the bar 5% of the way toward the target each frame.
 		OdnosTemp = Mathf.Lerp(OdnosTemp,temp,0.05f);
-		if (OdnosTemp > 1.0f) {
+		if (OdnosTemp > 0.99f) {
 			Debug.Log ("ispituje: "+OdnosTemp);
 			ProveriPoene();
 		}
