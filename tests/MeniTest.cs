@@ -451,6 +451,13 @@ public class MeniTest : HudPomoc, IDisposable
 		Assert.Equal("http://studio.example/privacy-policy/", Application.OpenedUrls.Last());
 		Klik("CreditsDugme");
 		Assert.Equal(19, Otvoren(ekrani));
+		Input.Press(hud.WorldToScreenPoint(hud.transform.position + new Vector3(0, -4, 5)));
+		Engine.Frame();
+		Input.Move(hud.WorldToScreenPoint(hud.transform.position + new Vector3(0, -2.5f, 5)));
+		Engine.Frames(2);
+		Input.Release();
+		Engine.Frame();
+		Assert.Equal(1.5f, ekrani[19].GetComponent<CreditsEkran>().sliderHolder.localPosition.y, 3);
 		Klik("xAboutDugme");
 		Assert.Equal(17, Otvoren(ekrani));
 		ruter.UpaliPrivacyEkran();

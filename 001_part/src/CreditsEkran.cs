@@ -4,10 +4,10 @@ public class CreditsEkran : MonoBehaviour {
 	public Transform sliderHolder;
 	Vector3 pocetnaSlider;
 	/// <summary>
-	/// Both limits stay 0 in this class, so dragging clamps the slider's y to 0.
+	/// The lower limit stays 0; the upper one is the About screen's, which this screen returns to.
 	/// </summary>
 	float granicaDole;
-	float granicaGore;
+	float granicaGore = 35.5f;
 
 	Vector3 pocetnaMis;
 	float vremeKlika;
