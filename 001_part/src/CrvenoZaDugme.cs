@@ -14,10 +14,10 @@ public class CrvenoZaDugme : MonoBehaviour {
 		if(!ugasiSe)
 		{
 			ugasiSe = true;
+			
+			// Fires the UgasiSe trigger and deactivates the object 3.2 s later.
+			StartCoroutine("Gashenje");
 		}
-		
-		// Fires the UgasiSe trigger and deactivates the object 3.2 s later.
-		StartCoroutine("Gashenje");
 	}
 
 	IEnumerator Gashenje()
