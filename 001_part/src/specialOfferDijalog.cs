@@ -9,7 +9,7 @@ public class SpecialOfferDijalog : MonoBehaviour {
 	public Camera HudCamera;
 	
 	
-	private string rez2dKamera;
+	private string rez2dKamera="";
 	public TextMesh dobitakTekst;
 	
 	public TextMesh cenaTrenutna;
