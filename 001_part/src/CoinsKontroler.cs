@@ -186,7 +186,6 @@ public class CoinsKontroler : MonoBehaviour {
 			{
 				trenutnoPrikazanBroj = trenutnoPrikazanBroj - 1;	
 			}
-			trenutnoPrikazanBroj = trenutnoPrikazanBroj - 1;	
 			
 			brojCoinaSobeText.text = trenutnoPrikazanBroj.ToString();
 			for (int i =0; i<brojCoinaTextovi.Length; i++)
