@@ -70,7 +70,7 @@ public class MeniTest : HudPomoc, IDisposable
 			"MoreGamesDugme");
 		Dugmad(Zameni<HowToEkran>(ekrani, 1, "1HowToEkran"), "xDugme", "TutorijalDugme");
 		Dugmad(Zameni<JezikEkran>(ekrani, 15, "15JezikEkran"), "xDugme");
-		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme");
+		Dugmad(Zameni<MiniGamesEkran>(ekrani, 5, "5MiniGamesEkran"), "Igra1", "Igra5", "Igra8", "Igra13", "xMiniDugme", "Igra2");
 		Dugmad(Zameni<AboutUsEkran>(ekrani, 17, "17AboutUsEkran"), "xAboutDugme", "DugmeAdMob", "DugmeFAN", "DugmeChartboost", "DugmeMoPub",
 			"DugmeMobileCore", "DugmeFlurry", "DugmeVServ", "DugmeUnityAds", "DugmeAdColony", "DugmeApLovin", "DugmeMailUs");
 		Dugmad(Zameni<LegalEkranSkripta>(ekrani, 18, "18LegalEkran"), "xLegalDugme", "ContactDugme", "PrivacyDugme", "CreditsDugme");
@@ -316,6 +316,20 @@ public class MeniTest : HudPomoc, IDisposable
 	}
 
 	[Fact]
+	public void InSceneMiniGamesStartInASceneWithoutKomunikacija()
+	{
+		Scena1();
+		Engine.Frame();
+		foreach (var (igra, soba) in new[] { ("Igra1", 11), ("Igra2", 13) })
+		{
+			ruter.UpaliMiniGames();
+			Klik(igra);
+			Assert.Equal(soba, Otvoren(sobe));
+		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void LeavingAMiniGameThroughItsLoaderReopensTheMiniGameList()
 	{
 		Camera kamera = null;
@@ -437,6 +451,13 @@ public class MeniTest : HudPomoc, IDisposable
 		Assert.Equal("http://studio.example/privacy-policy/", Application.OpenedUrls.Last());
 		Klik("CreditsDugme");
 		Assert.Equal(19, Otvoren(ekrani));
+		Input.Press(hud.WorldToScreenPoint(hud.transform.position + new Vector3(0, -4, 5)));
+		Engine.Frame();
+		Input.Move(hud.WorldToScreenPoint(hud.transform.position + new Vector3(0, -2.5f, 5)));
+		Engine.Frames(2);
+		Input.Release();
+		Engine.Frame();
+		Assert.Equal(1.5f, ekrani[19].GetComponent<CreditsEkran>().sliderHolder.localPosition.y, 3);
 		Klik("xAboutDugme");
 		Assert.Equal(17, Otvoren(ekrani));
 		ruter.UpaliPrivacyEkran();
