@@ -34,7 +34,7 @@ public class WatchOutTest : MiniIgra
 		k.Levo2 = d[1];
 		k.Desno1 = d[2];
 		k.Desno2 = d[3];
-		k.Boje = new[] { Color.white, Color.red, Color.green };
+		k.Boje = new[] { Color.white, Color.red };
 		new GameObject("Sjaj").transform.parent = k.novcic.transform;
 		var prefabi = new GameObject("Prefabi");
 		prefabi.SetActive(false);
@@ -131,6 +131,9 @@ public class WatchOutTest : MiniIgra
 		}
 		Assert.Equal("5", k.Brojka.text);
 		Assert.Equal(Color.red, k.Belo.color);
+		for (int i = 5; i < 10; i++) Preskoci();
+		Assert.Equal("10", k.Brojka.text);
+		Assert.Equal(Color.white, k.Belo.color);
 	}
 
 	[Fact]

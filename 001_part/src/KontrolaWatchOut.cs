@@ -58,12 +58,12 @@ public class KontrolaWatchOut : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each call moves to the next colour, so Boje[0] is never applied here. Boje needs one more
-	/// entry than the number of changes, which come every 5 points.
+	/// Each call, every 5 points, moves to the next colour, so Boje[0] comes back only after the
+	/// last one.
 	/// </summary>
 	public void PromeniBoju(){
 		BojaPoRedu++;
-		Belo.color=Boje[BojaPoRedu];
+		Belo.color=Boje[BojaPoRedu%Boje.Length];
 	}
 
 
