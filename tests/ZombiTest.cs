@@ -114,6 +114,20 @@ public class ZombiTest : MiniIgra
 	}
 
 	[Fact]
+	public void AZombieFastBelowTheMiddleComesBackSlowInTheNextRound()
+	{
+		var z = Zombi(0).GetComponent<kretanjeZombija>();
+		z.ObicniBrzi = false;
+		z.UbrazavaOdPola = true;
+		z.brzinaZombija = -3f;
+		Pritisni("StartDugme");
+		Dok(() => !z.gameObject.activeSelf);
+		Dok(() => z.gameObject.activeSelf);
+		Dok(() => !z.gameObject.activeSelf);
+		Assert.Equal(-4.25f, z.brzinaZombija);
+	}
+
+	[Fact]
 	public void FiveMissesEndTheRunHeartByHeartAndAHigherBestStays()
 	{
 		PlayerPrefs.SetInt("Score", 7);

@@ -99,6 +99,10 @@ public class kretanjeZombija : MonoBehaviour {
         {
             brzinaZombija = -3.5f - ubrzanje;
         }
+        else if (UbrazavaOdPola)
+        {
+            brzinaZombija = -3f - ubrzanje;
+        }
     }
 
     void OnDisable()
