@@ -164,5 +164,8 @@ public class WatchOutTest : MiniIgra
 		Assert.Equal(100, PlayerPrefs.GetInt("brojKoina"));
 		Nazad();
 		Assert.False(k.PauzaEkran.activeSelf);
+		k.PocniOpet();
+		Assert.Equal(-10f, k.Levo.localPosition.x);
+		Assert.Equal(-10f, k.Desno.localPosition.x);
 	}
 }

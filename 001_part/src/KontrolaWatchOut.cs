@@ -267,12 +267,12 @@ public class KontrolaWatchOut : MonoBehaviour {
 		}
 	}
 	public void PocniOpet(){
+		Kraj=false;
 		VratiPozicije();
 		broj=0;
 		Brojka.text="0";
 		BrojKlikaLevo=0;
 		BrojKlikaDesno=0;
-		Kraj=false;
 	}
 	/// <summary>
 	/// Plays the jump on whichever of Delovi[0]/[1] is active this round. KlikDesno does the same
