@@ -173,7 +173,9 @@ public class kretanjeZombija : MonoBehaviour {
         }
         else if (Propusti)
         {
-            brzinaZombija = -3f-ubrzanje;
+            // Kept at the round's speed until a tap (KlikNaZombija) hides its visuals and stops it.
+            if (transform.GetChild(0).gameObject.activeSelf)
+                brzinaZombija = -3f-ubrzanje;
         }
         else if (MenjajuPravac)
         {
