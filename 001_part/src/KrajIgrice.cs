@@ -9,7 +9,7 @@ public class KrajIgrice : MonoBehaviour {
 	public static int BrojSmrti=1;
 	public bool izgubioEkran=false;
 	public AudioSource KlikZvuk;
-	private string rez;
+	private string rez=string.Empty;
 	public int KojaIgrica=0;
 	public static int brojSmrtiMiniIgrice=0;
 	public GameObject doubleDugme;

@@ -55,7 +55,7 @@ public class glavnaKontrola : MonoBehaviour {
 
     public int KojaIgrica;
 
-    private string rez;
+    private string rez = string.Empty;
 
     public GameObject doubleDugme;
     private bool upalioKraj;
