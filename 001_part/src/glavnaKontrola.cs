@@ -556,6 +556,7 @@ public class glavnaKontrola : MonoBehaviour {
             // Press and release must hit the same object for a button to act, so dragging off
             // cancels.
             rez = RaycastFunct(Input.mousePosition);
+            AnimateButton(rez, true);
             Vector3 worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Pritisnuo sam na ekran
 
