@@ -58,12 +58,12 @@ public class KontrolaWatchOut : MonoBehaviour {
 
 
 	/// <summary>
-	/// Each call moves to the next colour, so Boje[0] is never applied here. Boje needs one more
-	/// entry than the number of changes, which come every 5 points.
+	/// Each call, every 5 points, moves to the next colour, so Boje[0] comes back only after the
+	/// last one.
 	/// </summary>
 	public void PromeniBoju(){
 		BojaPoRedu++;
-		Belo.color=Boje[BojaPoRedu];
+		Belo.color=Boje[BojaPoRedu%Boje.Length];
 	}
 
 
@@ -267,12 +267,12 @@ public class KontrolaWatchOut : MonoBehaviour {
 		}
 	}
 	public void PocniOpet(){
+		Kraj=false;
 		VratiPozicije();
 		broj=0;
 		Brojka.text="0";
 		BrojKlikaLevo=0;
 		BrojKlikaDesno=0;
-		Kraj=false;
 	}
 	/// <summary>
 	/// Plays the jump on whichever of Delovi[0]/[1] is active this round. KlikDesno does the same

@@ -55,7 +55,7 @@ public class glavnaKontrola : MonoBehaviour {
 
     public int KojaIgrica;
 
-    private string rez;
+    private string rez = string.Empty;
 
     public GameObject doubleDugme;
     private bool upalioKraj;
@@ -556,6 +556,7 @@ public class glavnaKontrola : MonoBehaviour {
             // Press and release must hit the same object for a button to act, so dragging off
             // cancels.
             rez = RaycastFunct(Input.mousePosition);
+            AnimateButton(rez, true);
             Vector3 worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Pritisnuo sam na ekran
 
