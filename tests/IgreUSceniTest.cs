@@ -260,6 +260,19 @@ public class IgreUSceniTest : HudPomoc, IDisposable
 	}
 
 	[Fact]
+	public void PuppetLeftWithoutKomunikacijaStillShowsThePetAndStopsItsCoins()
+	{
+		Pokreni();
+		ruter.UpaliPozoristeSobu();
+		GameObject.Find("Komunikacija").SetActive(false);
+		ruter.UpaliMiniGames();
+		Assert.True(lutka.ceoAvatar.activeSelf);
+		Engine.Seconds(26f);
+		Assert.Equal(0, Novcici());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void MusicRoomPlaysSwitchesAndStopsSongsPaysEveryThirtySecondsAndBackReturnsToTheLivingRoom()
 	{
 		Pokreni();

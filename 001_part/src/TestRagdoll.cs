@@ -67,9 +67,9 @@ public class TestRagdoll : MonoBehaviour {
 	void OnDisable(){
 		if(GameObject.Find ("Komunikacija")!=null){
 			GameObject.Find ("Komunikacija").SendMessage("Reklame","MiniIgrice");
+			GameObject.Find ("Komunikacija").SendMessage ("LogujDogadjaj","KrajIgrice:PuppetShow");
+			GameObject.Find ("Komunikacija").SendMessage ("LogujDogadjajFB","KrajIgrice:PuppetShow");
 		}
-		GameObject.Find ("Komunikacija").SendMessage ("LogujDogadjaj","KrajIgrice:PuppetShow");
-		GameObject.Find ("Komunikacija").SendMessage ("LogujDogadjajFB","KrajIgrice:PuppetShow");
 		CancelInvoke("DodajNovcic");
 		ceoAvatar.SetActive(true);
 	}
