@@ -63,6 +63,13 @@ public class LokalizacijaTest : Pomoc
 	}
 
 	[Fact]
+	public void ZombieTextsFallBackToEnglishBeforeALanguageIsSaved()
+	{
+		Assert.Equal(Cvorovi("Lokalizacija/Interfejs/Engleski")[146], Probudi(typeof(xmlParserSmash), 8)[0].text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ThaiSwitchesFontsAndArabicIsReshapedOnlyWhereTheReaderSaysSo()
 	{
 		PlayerPrefs.SetString("jezik", "Tajlandski");

@@ -28,9 +28,8 @@ public class xmlParserSmash : MonoBehaviour {
 
     public void PromeniJezik()
     {
-        // No default here, so an unset language loads a path with no name and Resources.Load gives
-        // null.
-        string pom = PlayerPrefs.GetString("jezik");
+        // An unset language falls back to English.
+        string pom = PlayerPrefs.GetString("jezik", "Engleski");
         float scale = 1;
         Vector3 linescale = new Vector3(1, 1, 1);
 
