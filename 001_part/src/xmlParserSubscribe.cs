@@ -59,7 +59,7 @@ public class xmlParserSubscribe : MonoBehaviour {
 			// Entries 0 and 11 keep their scale. The others take a uniform scale from the node's
 			// first attribute, so "0.8" gives localScale (0.8, 0.8, 0.8).
 			if (i != 0 && i != 11) {
-				pomSkala = float.Parse (k.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString ());
+				pomSkala = float.Parse (k.ChildNodes [brojkeZaTekstove [i]].Attributes [0].Value.ToString (), System.Globalization.CultureInfo.InvariantCulture);
 				pomVelicina.x = pomSkala;
 				pomVelicina.y = pomSkala;
 				pomVelicina.z = pomSkala;
