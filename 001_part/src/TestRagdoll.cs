@@ -135,10 +135,10 @@ public class TestRagdoll : MonoBehaviour {
 		pomPozicijaZ = Mathf.Clamp(acceleration.y / 300f,-0.018f,0.018f);
 		float tempX = sviKontroleri.localPosition.x + pomPozicijaX;
 		float tempY = sviKontroleri.localPosition.y + pomPozicijaY;
-		float tempZ = sviKontroleri.localPosition.y + pomPozicijaZ;
+		float tempZ = sviKontroleri.localPosition.z + pomPozicijaZ;
 		tempX = Mathf.Clamp(tempX,-0.01f,0.01f);
 		tempY = Mathf.Clamp(tempY,-0.01f,0.01f);
-		tempZ = Mathf.Clamp(tempY,-0.005f,0.175f);
+		tempZ = Mathf.Clamp(tempZ,-0.005f,0.175f);
 		// Near the centre on both axes the controllers return to zero. The 0.22 step is larger
 		// than any clamped target distance, so each move completes in one frame.
 		if(tempX<0.001f && tempX>-0.001f && tempY<0.001f && tempY>-0.001f){
