@@ -32,7 +32,7 @@ public class LieDetectorSoba : MonoBehaviour
 		else if (Input.GetMouseButtonUp(0))
 		{
 			string rezKameraUp = RaycastFunct2DCamera(Input.mousePosition);
-			if (rez2dKamera == string.Empty && rez2dKamera == rezKameraUp)
+			if (rez2dKamera != string.Empty && rez2dKamera == rezKameraUp)
 			{
 				KlikNa2DObjekat(rezKameraUp);
 				return;
