@@ -15,7 +15,7 @@ public class PapirKamenMakazeSoba : MonoBehaviour {
     public KontrolaAnimacijaAvatara kontrolaAvatara;
 
 	public Camera HudCamera;
-	private string rez2dKamera;
+	private string rez2dKamera = "";
 
     public GameObject coinReward;
     public GameObject zvezdiceReward;
