@@ -20,7 +20,7 @@ public class SlushanjeMuzikeSoba : MonoBehaviour {
     public Color crnaBoja;
     public Color zlatnaBoja;
     public Camera HudCamera;
-    private string rez2dKamera;
+    private string rez2dKamera = "";
 
     public GameObject[] imenaPesama;
     public TextMesh trenutnaPesmaText;
