@@ -56,8 +56,8 @@ public class XMLFood : MonoBehaviour {
     public void SrediArapski()
     {
         
-            // Only the first five texts get Arabic shaping.
-            for(int i=0;i<5;i++)
+            // All six texts get Arabic shaping.
+            for(int i=0;i<6;i++)
             {
                     Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text);
             }

@@ -60,8 +60,8 @@ public class XMLMini : MonoBehaviour {
     public void SrediArapski()
     {
         
-            // Only the first five texts get Arabic shaping; the sixth is left as read.
-            for(int i=0;i<5;i++)
+            // All six texts get Arabic shaping.
+            for(int i=0;i<6;i++)
             {
                     Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text);
             }

@@ -56,8 +56,8 @@ public class XMLWatchOut : MonoBehaviour {
 	}
 
 	public void SrediArapski(){
-		// Only the first eight labels are reshaped for Arabic. Tekstovi[8] is left as loaded.
-		for(int i=0; i<8; i++){
+		// All nine labels are reshaped for Arabic.
+		for(int i=0; i<9; i++){
 			Tekstovi[i].text=ArabicFixer.Fix(Tekstovi[i].text);
 		}
 	}

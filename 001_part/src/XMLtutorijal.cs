@@ -67,7 +67,7 @@ public class xmlTutorijal : MonoBehaviour {
 		Tekstovi[10].text = child.ChildNodes[40].InnerText;
 		Tekstovi[11].text = child.ChildNodes[40].InnerText;
 
-		// Must follow the assignments; only texts 0-4 get reshaped.
+		// Must follow the assignments, since it reshapes the texts already set.
 		if(PlayerPrefs.GetString("jezik") == "Arapski")
 		{
 			SrediArapski();
@@ -77,7 +77,7 @@ public class xmlTutorijal : MonoBehaviour {
 
 	public void SrediArapski()
 	{
-		for(int i=0;i<5;i++)
+		for(int i=0;i<12;i++)
 		Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text);			
 	}
 }

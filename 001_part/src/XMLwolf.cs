@@ -91,7 +91,7 @@ public class XMLWolf : MonoBehaviour {
 
 	public void SrediArapski()
 	{
-		for(int i=0;i<5;i++)
+		for(int i=0;i<8;i++)
 		Tekstovi[i].text = ArabicFixer.Fix(Tekstovi[i].text);			
 	}
 }
