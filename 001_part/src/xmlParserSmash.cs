@@ -85,6 +85,7 @@ public class xmlParserSmash : MonoBehaviour {
     {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
+            Tekstovi[i].text = ArabicSupport.ArabicFixer.Fix(Tekstovi[i].text);
         }
 
 
