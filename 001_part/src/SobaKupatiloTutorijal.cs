@@ -164,7 +164,7 @@ public class SobaKupatiloTutorijal : MonoBehaviour {
 			Vector3 novaPoz = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.22f));
 			sapunTransform.position = novaPoz;
 			Quaternion uglovi;
-			if(sapunTransform.localPosition.x < -0.008f && sapunTransform.localPosition.x > -0.008f){
+			if(sapunTransform.localPosition.x < 0.008f && sapunTransform.localPosition.x > -0.008f){
 				uglovi = Quaternion.Euler(0, 0, 0);
 			}else if(sapunTransform.localPosition.x < -0.008f){
 				uglovi = Quaternion.Euler(0, -65, 0);
