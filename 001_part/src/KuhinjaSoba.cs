@@ -386,6 +386,7 @@ public class KuhinjaSoba : MonoBehaviour {
 					if(!zvukMahanjeHranom.isPlaying)
 					{
 						zvukMahanjeHranom.Play();
+						prekoGranice=true;
 					}
 				}
 			}

@@ -147,6 +147,7 @@ public class SobaKuhinjaTutorijal : MonoBehaviour {
 			if(!prekoGranice){
 				if(brzinaKretanja > granica && !zvukMahanjeHranom.isPlaying){
 					zvukMahanjeHranom.Play();
+					prekoGranice = true;
 				}
 
 			}else{
