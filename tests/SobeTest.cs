@@ -264,6 +264,20 @@ public class SobeTest : Pomoc
 	}
 
 	[Fact]
+	public void J14_ABubbleCutShortByADialogDoesNotStopTheLaterHints()
+	{
+		PlayerPrefs.SetInt("EnergijaSpavacaSoba", 20);
+		Scena();
+		Engine.Seconds(4.6f);
+		Assert.True(misli.thinkBubblesGame[2].activeSelf);
+		Tapni("Klavir");
+		Tapni("xDugme");
+		Assert.False(misli.thinkBubblesGame[2].activeSelf);
+		Engine.Seconds(12f);
+		Assert.True(misli.thinkBubblesGame[2].activeSelf);
+	}
+
+	[Fact]
 	public void J15_AfterAnAnimationThePetListensAndSaysBackWhatItHeardAndATapStopsIt()
 	{
 		Scena();

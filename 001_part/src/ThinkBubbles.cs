@@ -41,6 +41,7 @@ public class ThinkBubbles : MonoBehaviour {
 		PrikazanBubble=false;
 		// Stopping by name works because every start here uses the string overload.
 		StopCoroutine("UkljuciBubble");
+		moze=true;
 		for(int i=0;i<thinkBubblesGame.Length;i++){
 			thinkBubblesGame[i].SetActive(false);
 		}
