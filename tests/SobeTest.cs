@@ -341,6 +341,22 @@ public class SobeTest : Pomoc
 	}
 
 	[Fact]
+	public void J16_AfterAnArrowAFoodEatenUpIsReplacedByOneNotYetOnAPlate()
+	{
+		PlayerPrefs.SetInt("EnergijaKuhinja", 50);
+		Scena("Kuhinja");
+		hrana.StrelicaLevo();
+		var druga = hrana.hraneSve[1];
+		var tanjir = druga.parent;
+		Vuci(druga, Usta);
+		Engine.Seconds(2f);
+		Vuci(druga, Usta);
+		Assert.Equal("HranaDrinks4", tanjir.GetChild(0).name);
+		Assert.Equal(hrana.TanjiriHolderiHrane[3], hrana.hraneSve[3].parent);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void J16_APetThatNeedsTheToiletOrIsFullRefusesFoodAndFoodDroppedAwayFromTheMouthGoesBack()
 	{
 		PlayerPrefs.SetInt("EnergijaKupatilo", 5);

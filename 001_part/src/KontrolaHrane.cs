@@ -165,10 +165,10 @@ public class KontrolaHrane : MonoBehaviour {
 		}
 
 
-		// Swaps the first available food after the right plate into the eaten food's slot and puts
-		// it on the emptied plate; when none is found, the arrows are hidden.
+		// Swaps the first available food after the last one brought onto a plate into the eaten
+		// food's slot and puts it on the emptied plate; when none is found, the arrows are hidden.
 		int pom = -1;
-		for (int i = indexDesni + 1 ; i < 94; i++) {
+		for (int i = indeks_max + 1 ; i < 94; i++) {
 			if ((nizNamirnicaKojePostoje [i] != -1)  &&  (namirnice [nizNamirnicaKojePostoje [i]] > 0)) {
 				pom = nizNamirnicaKojePostoje [indexPojedene];
 				nizNamirnicaKojePostoje [indexPojedene] = nizNamirnicaKojePostoje [i];
