@@ -414,6 +414,7 @@ public class SobeTest : Pomoc
 		Tapni("LevaNogaColl");
 		Assert.Equal(66, Animacija);
 		Tapni("KuhinjaSobaDugme");
+		Assert.True(pet.vrataAnim.GetBool("VrataOtvorena"));
 		int kupatilo = ek.VratiEnergijuKupatilo();
 		Assert.InRange(kupatilo, 1, 79);
 		Engine.Seconds(3f);

@@ -572,6 +572,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		PustiIdle("prekid nuzde");
 		StopCoroutine("Pishanje");
 		StopCoroutine("Nuzda2");
+		vrataAnim.SetBool("VrataOtvorena", true);
+		kaki = false;
 	}
 	
 	public void Piski(){
@@ -587,8 +589,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	
 	/// <summary>
 	/// The avatar moves to the toilet spot and the door closes; after 6.6 seconds the door opens
-	/// and the avatar returns to the rug. Stopping this early leaves it at the toilet spot with the
-	/// door closed.
+	/// and the avatar returns to the rug. Stopped early by ZaustaviNuzdu, the door opens there and the
+	/// next room puts the avatar back in its place.
 	/// </summary>
 	IEnumerator Pishanje(){
 		Vector3 pozicijaKupatiloNaTepih = new Vector3(-0.0325f, 0.0005f, -0.1335f);
@@ -670,8 +672,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 
 	bool kaki = false;
 	/// <summary>
-	/// kaki stays true for the 10.3 seconds of the sequence; ZaustaviNuzdu stops it before it
-	/// reaches the line that clears the flag, so leg taps keep working afterwards.
+	/// kaki stays true for the 10.3 seconds of the sequence; ZaustaviNuzdu stops it early and
+	/// clears the flag itself, so leg taps stop with the visit.
 	/// </summary>
 	IEnumerator Nuzda2(){
 		kaki = true;
