@@ -357,6 +357,17 @@ public class SobeTest : Pomoc
 	}
 
 	[Fact]
+	public void J16_ThePetStillBurpsAfterAPotionHasCountedAsAMeal()
+	{
+		Scena("Kuhinja");
+		for (int i = 0; i < 3; i++) pet.PojeoHranu();
+		pet.PojeoHranuPotion();
+		pet.PojeoHranu();
+		Engine.Seconds(1.05f);
+		Assert.Equal(57, Animacija);
+	}
+
+	[Fact]
 	public void J16_APetThatNeedsTheToiletOrIsFullRefusesFoodAndFoodDroppedAwayFromTheMouthGoesBack()
 	{
 		PlayerPrefs.SetInt("EnergijaKupatilo", 5);

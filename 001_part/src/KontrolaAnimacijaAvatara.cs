@@ -450,7 +450,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	
 	/// <summary>
 	/// Every 4th PojeoHranu ends with 57 after the eating animation. PojeoHranuPotion also
-	/// increments the counter but never checks it, so potions can move the next burp closer.
+	/// increments the counter but never checks it, so potions can move the next burp closer; a count
+	/// a potion took past 4 burps on the next meal.
 	/// </summary>
 	int brojHranjenja = 0;
 	
@@ -460,7 +461,7 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		StopCoroutine("Jedenje");
 		StopCoroutine("JedenjeSaPodrigivanje");
 		
-		if(brojHranjenja == 4){
+		if(brojHranjenja >= 4){
 			brojHranjenja = 0;
 			StartCoroutine("JedenjeSaPodrigivanje"); // podrigne se
 		}else{
