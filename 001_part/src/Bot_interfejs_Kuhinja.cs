@@ -174,6 +174,7 @@ public class Bot_interfejs_Kuhinja : MonoBehaviour
     private void Klik_na_dole_na_dugme(Transform dugme)
     {
         transform_koji_se_animira = dugme;
+        pustena_animacija_dugmeta = true;
     }
 
 	// Update is called once per frame
