@@ -549,7 +549,7 @@ public class KupatiloSoba : MonoBehaviour
     {
         if (imeObjekta == "StomakColl")
         {
-            if (!drziPristisnuto)
+            if (!drziPristisnuto && !IspitivanjeSvajpa())
             {
                 Debug.Log("TAP PO STOMAKU ANIMCIJA grebe ekran ili golicanje");
                 kontrolaAnimacija.KlikNaStomak();
