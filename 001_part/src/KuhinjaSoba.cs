@@ -695,7 +695,7 @@ public class KuhinjaSoba : MonoBehaviour {
 	{
 		if(imeObjekta=="StomakColl")
 		{
-			if(!drziPristisnuto)
+			if(!drziPristisnuto && !IspitivanjeSvajpa())
 			{
 				Debug.Log("TAP PO STOMAKU ANIMCIJA grebe ekran ili golicanje");
 				kontrolaAnimacija.KlikNaStomak();
