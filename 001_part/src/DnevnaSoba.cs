@@ -476,7 +476,7 @@ public class DnevnaSoba : MonoBehaviour
 		Debug.Log(imeObjekta);
 					if(imeObjekta == "StomakColl")
 					{
-						if(!drziPristisnuto)
+						if(!drziPristisnuto && !IspitivanjeSvajpa())
 						{
 							Debug.Log("TAP PO STOMAKU ANIMCIJA grebe ekran ili golicanje");
 							kontrolaAnimacija.KlikNaStomak();
