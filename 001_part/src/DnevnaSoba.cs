@@ -110,11 +110,15 @@ public class DnevnaSoba : MonoBehaviour
 	void OnDisable()
 	{
 		// GameObject.Find returns null when the object is gone, for example while the scene tears
-		// down. SendMessage on that null throws, and the catch swallows it so disabling always
-		// completes.
+		// down. SendMessage on that null throws and the catch swallows it, so the hint timer, the
+		// petting flag and the room button are cleared before the sounds.
 		try
 		{
 			miniDugme.SetActive(false);
+			CancelInvoke("ProveriMisli");
+			mazisGa=false;
+			
+			AktivnoDugmeZaSobu.SetActive(false);
 			
 			GameObject.Find("ZvuciSve").SendMessage("ZaustaviZvuk");
 			// A screenshot that disables this room skips the sound. The flag is cleared so the
@@ -122,10 +126,6 @@ public class DnevnaSoba : MonoBehaviour
 			if(!KrenuoSlikanje)
 				GameObject.Find("ZvuciSve").SendMessage("PustiZvuk",1);
 			KrenuoSlikanje = false;
-			CancelInvoke("ProveriMisli");
-			mazisGa=false;
-			
-			AktivnoDugmeZaSobu.SetActive(false);
 		}
 		catch(System.Exception)
 		{
