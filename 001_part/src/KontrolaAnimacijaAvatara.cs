@@ -95,16 +95,18 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The idle counters reset only when the animation changes, so repeating the same idle keeps
-	/// counting toward the alternate idle.
+	/// The idle counters reset only when a change goes to an animation other than the idles 0-8 that
+	/// PustiIdle plays, so the idles keep counting toward the alternate idle.
 	/// </summary>
 	IEnumerator PustiAnimaciju(int anim){
 		if(anim != trenutnaAnimacija){
 			/*idle*/
-			brojIdleStandardan = 0;
-			brojIdlePiski = 0;
-			brojIdleGladan = 0;
-			brojIdleUmoran = 0;
+			if(anim > 8){
+				brojIdleStandardan = 0;
+				brojIdlePiski = 0;
+				brojIdleGladan = 0;
+				brojIdleUmoran = 0;
+			}
 			
 
 			
