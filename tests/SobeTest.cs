@@ -264,6 +264,20 @@ public class SobeTest : Pomoc
 	}
 
 	[Fact]
+	public void J14_ABubbleCutShortByADialogDoesNotStopTheLaterHints()
+	{
+		PlayerPrefs.SetInt("EnergijaSpavacaSoba", 20);
+		Scena();
+		Engine.Seconds(4.6f);
+		Assert.True(misli.thinkBubblesGame[2].activeSelf);
+		Tapni("Klavir");
+		Tapni("xDugme");
+		Assert.False(misli.thinkBubblesGame[2].activeSelf);
+		Engine.Seconds(12f);
+		Assert.True(misli.thinkBubblesGame[2].activeSelf);
+	}
+
+	[Fact]
 	public void J15_AfterAnAnimationThePetListensAndSaysBackWhatItHeardAndATapStopsIt()
 	{
 		Scena();
@@ -327,6 +341,33 @@ public class SobeTest : Pomoc
 	}
 
 	[Fact]
+	public void J16_AfterAnArrowAFoodEatenUpIsReplacedByOneNotYetOnAPlate()
+	{
+		PlayerPrefs.SetInt("EnergijaKuhinja", 50);
+		Scena("Kuhinja");
+		hrana.StrelicaLevo();
+		var druga = hrana.hraneSve[1];
+		var tanjir = druga.parent;
+		Vuci(druga, Usta);
+		Engine.Seconds(2f);
+		Vuci(druga, Usta);
+		Assert.Equal("HranaDrinks4", tanjir.GetChild(0).name);
+		Assert.Equal(hrana.TanjiriHolderiHrane[3], hrana.hraneSve[3].parent);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void J16_ThePetStillBurpsAfterAPotionHasCountedAsAMeal()
+	{
+		Scena("Kuhinja");
+		for (int i = 0; i < 3; i++) pet.PojeoHranu();
+		pet.PojeoHranuPotion();
+		pet.PojeoHranu();
+		Engine.Seconds(1.05f);
+		Assert.Equal(57, Animacija);
+	}
+
+	[Fact]
 	public void J16_APetThatNeedsTheToiletOrIsFullRefusesFoodAndFoodDroppedAwayFromTheMouthGoesBack()
 	{
 		PlayerPrefs.SetInt("EnergijaKupatilo", 5);
@@ -384,6 +425,7 @@ public class SobeTest : Pomoc
 		Tapni("LevaNogaColl");
 		Assert.Equal(66, Animacija);
 		Tapni("KuhinjaSobaDugme");
+		Assert.True(pet.vrataAnim.GetBool("VrataOtvorena"));
 		int kupatilo = ek.VratiEnergijuKupatilo();
 		Assert.InRange(kupatilo, 1, 79);
 		Engine.Seconds(3f);

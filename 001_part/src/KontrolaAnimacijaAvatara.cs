@@ -95,16 +95,18 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The idle counters reset only when the animation changes, so repeating the same idle keeps
-	/// counting toward the alternate idle.
+	/// The idle counters reset only when a change goes to an animation other than the idles 0-8 that
+	/// PustiIdle plays, so the idles keep counting toward the alternate idle.
 	/// </summary>
 	IEnumerator PustiAnimaciju(int anim){
 		if(anim != trenutnaAnimacija){
 			/*idle*/
-			brojIdleStandardan = 0;
-			brojIdlePiski = 0;
-			brojIdleGladan = 0;
-			brojIdleUmoran = 0;
+			if(anim > 8){
+				brojIdleStandardan = 0;
+				brojIdlePiski = 0;
+				brojIdleGladan = 0;
+				brojIdleUmoran = 0;
+			}
 			
 
 			
@@ -450,7 +452,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	
 	/// <summary>
 	/// Every 4th PojeoHranu ends with 57 after the eating animation. PojeoHranuPotion also
-	/// increments the counter but never checks it, so potions can move the next burp closer.
+	/// increments the counter but never checks it, so potions can move the next burp closer; a count
+	/// a potion took past 4 burps on the next meal.
 	/// </summary>
 	int brojHranjenja = 0;
 	
@@ -460,7 +463,7 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		StopCoroutine("Jedenje");
 		StopCoroutine("JedenjeSaPodrigivanje");
 		
-		if(brojHranjenja == 4){
+		if(brojHranjenja >= 4){
 			brojHranjenja = 0;
 			StartCoroutine("JedenjeSaPodrigivanje"); // podrigne se
 		}else{
@@ -572,6 +575,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		PustiIdle("prekid nuzde");
 		StopCoroutine("Pishanje");
 		StopCoroutine("Nuzda2");
+		vrataAnim.SetBool("VrataOtvorena", true);
+		kaki = false;
 	}
 	
 	public void Piski(){
@@ -587,8 +592,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 	
 	/// <summary>
 	/// The avatar moves to the toilet spot and the door closes; after 6.6 seconds the door opens
-	/// and the avatar returns to the rug. Stopping this early leaves it at the toilet spot with the
-	/// door closed.
+	/// and the avatar returns to the rug. Stopped early by ZaustaviNuzdu, the door opens there and the
+	/// next room puts the avatar back in its place.
 	/// </summary>
 	IEnumerator Pishanje(){
 		Vector3 pozicijaKupatiloNaTepih = new Vector3(-0.0325f, 0.0005f, -0.1335f);
@@ -670,8 +675,8 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 
 	bool kaki = false;
 	/// <summary>
-	/// kaki stays true for the 10.3 seconds of the sequence; ZaustaviNuzdu stops it before it
-	/// reaches the line that clears the flag, so leg taps keep working afterwards.
+	/// kaki stays true for the 10.3 seconds of the sequence; ZaustaviNuzdu stops it early and
+	/// clears the flag itself, so leg taps stop with the visit.
 	/// </summary>
 	IEnumerator Nuzda2(){
 		kaki = true;
