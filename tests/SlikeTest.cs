@@ -225,6 +225,16 @@ public class SlikeTest : Pomoc
 		Engine.Frames(2);
 		Blizu(new Vector3(2, 2, 2), model.AvatarDete.localScale);
 		Assert.Equal(45, avatar.eulerAngles.x, 2);
+		Input.Press(Tacka(0, 0));
+		Engine.Frame();
+		Input.Press(Tacka(1, 0), 1);
+		Engine.Frame();
+		Input.Move(Tacka(0.5f, Mathf.Sqrt(3) / 2), 1);
+		Engine.Frames(2);
+		Blizu(Quaternion.Euler(105, 0, 0) * Vector3.up, avatar.rotation * Vector3.up); // past 90 the turn holds, frame after frame
+		Input.Release(1);
+		Input.Release();
+		Engine.Frames(2);
 
 		Klik("PauseDugme");
 		Assert.False(ljubimac.enabled);

@@ -22,7 +22,7 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 	
 	private float pocetnaDuzina;
 	private float pocetnaVisina;
-	private float PocetnaRotacija;
+	private Quaternion PocetnaRotacija;
 	private float PocetniUgao;
 	
 	private bool poceoPomeranje;
@@ -38,7 +38,7 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 	/// </summary>
 	void Start() {
 		pocetnaPozAvatara = Avatar.localPosition;
-		PocetnaRotacija = Avatar.rotation.eulerAngles.x;
+		PocetnaRotacija = Avatar.rotation;
 	}
 
 	/// <summary>
@@ -117,7 +117,7 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 							
 							PocetnoRastojanje = Vector3.Distance(PozicijaPrviTouch, PozicijaDrugiTouch);
 							PocetniScale = AvatarDete.localScale.x;
-							PocetnaRotacija = Avatar.rotation.eulerAngles.x;
+							PocetnaRotacija = Avatar.rotation;
 							
 							JedanDole = false;
 							DvaDole = true;
@@ -178,9 +178,9 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 				
 				float znak = Mathf.Atan2(visina,duzina) * 180f / Mathf.PI;
 				
-				// The change in angle of the line between the fingers is added to the starting x
-				// rotation; y and z are kept.
-				Avatar.rotation = Quaternion.Euler(PocetnaRotacija + (znak - (PocetniUgao)), Avatar.rotation.eulerAngles.y,Avatar.rotation.eulerAngles.z);
+				// The change in angle of the line between the fingers turns the pet about its x axis
+				// from the rotation it had when the second finger went down.
+				Avatar.rotation = PocetnaRotacija * Quaternion.Euler(znak - (PocetniUgao), 0f, 0f);
 			}
 		}
 	}
