@@ -166,7 +166,12 @@ public class CuvanjeTest : Pomoc
 		GooglePlay();
 		PlayerPrefs.SetInt("brojKoina", 321);
 		PlayerPrefs.SetString("jezik", "Srpski");
+		Engine.Seconds(1);
 		SaveGame.control.Save();
+		float vreme = PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji");
+		Engine.Seconds(1);
+		SaveGame.control.Save();
+		Assert.Equal(vreme + 1, PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji"), 2); // a second snapshot adds only the time since the first
 		PlayerPrefs.SetInt("brojKoina", 1);
 		PlayerPrefs.DeleteKey("jezik");
 		SaveGame.control.Load();

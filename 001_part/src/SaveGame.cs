@@ -20,6 +20,9 @@ public class SaveGame : MonoBehaviour
 
 	PlayerData loadovani_podaci = new PlayerData();
 
+	// Seconds of this run already added to the stored play time by a snapshot.
+	static float vremeDodato;
+
 	/// <summary>
 	/// When false, Save writes nothing and leaves the existing file untouched. Load, GetPlayerData
 	/// and SetPlayerData ignore this flag.
@@ -399,10 +402,11 @@ public class SaveGame : MonoBehaviour
 		DeviceID = SystemInfo.deviceUniqueIdentifier;
 		sesija= PlayerPrefs.GetInt("Sesija");
 		ukupnoVremeUApplikaciji = PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji",0);
-		// Adds the whole time since app start to the stored total and writes it back immediately.
-		// For example, a stored 100 s taken 30 s after start gives 130. A second call 10 s later
-		// adds 40 again and gives 170.
-		ukupnoVremeUApplikaciji+=Time.realtimeSinceStartup;
+		// Adds the time since the last snapshot of this run (since app start for the first) to the
+		// stored total and writes it back immediately. For example, a stored 100 s taken 30 s after
+		// start gives 130. A second call 10 s later adds 10 and gives 140.
+		ukupnoVremeUApplikaciji+=Time.realtimeSinceStartup-vremeDodato;
+		vremeDodato=Time.realtimeSinceStartup;
 		PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji",ukupnoVremeUApplikaciji);
 		PlayerPrefs.Save();
 		br_xp = PlayerPrefs.GetInt("TrenutniPoeni",35);
