@@ -11,6 +11,7 @@ public class LoaderGoogle : MonoBehaviour {
 	public bool Unity_pro = true; //true znaci da ima Unity Pro
 
 	int i_test = 1;
+	bool vecUkljucen;
 	
 	IEnumerator Start() {
 		// Game time stays frozen until scene 1 has loaded.
@@ -24,7 +25,10 @@ public class LoaderGoogle : MonoBehaviour {
 
 	void OnEnable()
 	{
-		StartCoroutine("Start");
+		// Unity itself runs Start after the first enable, so only a later enable starts it here.
+		if(vecUkljucen)
+			StartCoroutine("Start");
+		vecUkljucen = true;
 	}
 
 
