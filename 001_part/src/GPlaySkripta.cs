@@ -299,10 +299,11 @@ public class GPlaySkripta : MonoBehaviour
 		}
 		else
 		{
+			// Set first, so the settings check in LogovanJe looks for the cloud saves.
+			Logovan = true;
 			LogovanJe();
 			
 			Debug.Log ("logovao se konacno");
-			Logovan = true;
 
 			if( GameObject.Find ("Komunikacija") != null)
 			{
