@@ -265,7 +265,7 @@ public class GPlaySkripta : MonoBehaviour
 	
 	/// <summary>
 	/// With save = true, a cloud save with the slot picker runs right after a successful sign-in.
-	/// If the platform is already authenticated, no sign-in is attempted.
+	/// If the platform is already authenticated, no sign-in is attempted and the save runs at once.
 	/// </summary>
 	public void LogujSe(bool save)
 	{
@@ -322,6 +322,10 @@ public class GPlaySkripta : MonoBehaviour
 			
 			loguje_se = false;
 			
+			if(save)
+			{
+				_SaveToCloud();
+			}
 		}
 	}
 	
