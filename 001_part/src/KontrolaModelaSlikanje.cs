@@ -139,8 +139,13 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 		}
 		else if (Input.touchCount == 1)
 		{
-			// Going back from two fingers to one resumes dragging, but from the original grab
-			// point, so the pet can jump.
+			// Going back from two fingers to one resumes dragging from where the remaining finger
+			// and the pet are now, so the pet does not jump.
+			if (DvaDole)
+			{
+				PozicijaPrviTouch = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.395303f));
+				PocetnaPozicijaAvatara = Avatar.position;
+			}
 			JedanDole = true;
 			DvaDole = false;
 		}
