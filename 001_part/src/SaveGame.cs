@@ -65,8 +65,14 @@ public class SaveGame : MonoBehaviour
 			bf.Binder = new PlayerDataBinder();
 			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat",FileMode.Open);
 
-			loadovani_podaci = (PlayerData)bf.Deserialize(file);			
-			file.Close();
+			try
+			{
+				loadovani_podaci = (PlayerData)bf.Deserialize(file);			
+			}
+			finally
+			{
+				file.Close();
+			}
 			// Only the PlayerPrefs copy is used by the game, so the loaded record has no effect
 			// until it is written back here.
 			Zapamti_U_PP();			
@@ -187,8 +193,15 @@ public class SaveGame : MonoBehaviour
 		BinaryFormatter bf = new BinaryFormatter();
 		bf.Binder = new PlayerDataBinder();
 		FileStream file = File.Open(putanjaFajla,FileMode.Open);
-		PlayerData podaci = (PlayerData)bf.Deserialize(file);
-		file.Close();
+		PlayerData podaci;
+		try
+		{
+			podaci = (PlayerData)bf.Deserialize(file);
+		}
+		finally
+		{
+			file.Close();
+		}
 		return podaci;
 	}
 
