@@ -52,7 +52,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 
 	void OnDisable()
 	{
-		TeksturaKamera.Stop();
+		if(TeksturaKamera!=null)
+			TeksturaKamera.Stop();
 		KameraAktivna=false;
 	}
 
@@ -393,7 +394,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 
 				if(!Komunikacija.Chartboost)
 				{
-						TeksturaKamera.Stop();
+						if(TeksturaKamera!=null)
+							TeksturaKamera.Stop();
 					GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPrethodnuSobu");
 				}
 	    }
@@ -443,7 +445,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 				else if(rez2=="BackDugme")
 				{
 										GameObject.Find("ZvuciSve").SendMessage("PustiZvuk",1);
-				TeksturaKamera.Stop();
+				if(TeksturaKamera!=null)
+					TeksturaKamera.Stop();
 					  GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPrethodnuSobu");
 				}
 				else if(rez2=="HelpDugme")
