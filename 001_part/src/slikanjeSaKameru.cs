@@ -113,6 +113,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 		}catch(Exception e)
 		{
 					Debug.Log (e.ToString());
+					// No camera to show, so the quad stays hidden.
+					yield break;
 		}
 	
 
