@@ -7,7 +7,7 @@ using UnityEngine;
 public class SureLoadDijalog : MonoBehaviour {
 
 	public Camera HudCamera;
-    string rez2dKamera;
+    string rez2dKamera = string.Empty;
 
 	// Use this for initialization
 	void Start () {
