@@ -265,7 +265,7 @@ public class GPlaySkripta : MonoBehaviour
 	
 	/// <summary>
 	/// With save = true, a cloud save with the slot picker runs right after a successful sign-in.
-	/// If the platform is already authenticated, no sign-in is attempted.
+	/// If the platform is already authenticated, no sign-in is attempted and the save runs at once.
 	/// </summary>
 	public void LogujSe(bool save)
 	{
@@ -299,10 +299,11 @@ public class GPlaySkripta : MonoBehaviour
 		}
 		else
 		{
+			// Set first, so the settings check in LogovanJe looks for the cloud saves.
+			Logovan = true;
 			LogovanJe();
 			
 			Debug.Log ("logovao se konacno");
-			Logovan = true;
 
 			if( GameObject.Find ("Komunikacija") != null)
 			{
@@ -321,6 +322,10 @@ public class GPlaySkripta : MonoBehaviour
 			
 			loguje_se = false;
 			
+			if(save)
+			{
+				_SaveToCloud();
+			}
 		}
 	}
 	

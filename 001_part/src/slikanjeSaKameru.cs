@@ -52,7 +52,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 
 	void OnDisable()
 	{
-		TeksturaKamera.Stop();
+		if(TeksturaKamera!=null)
+			TeksturaKamera.Stop();
 		KameraAktivna=false;
 	}
 
@@ -112,6 +113,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 		}catch(Exception e)
 		{
 					Debug.Log (e.ToString());
+					// No camera to show, so the quad stays hidden.
+					yield break;
 		}
 	
 
@@ -393,7 +396,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 
 				if(!Komunikacija.Chartboost)
 				{
-						TeksturaKamera.Stop();
+						if(TeksturaKamera!=null)
+							TeksturaKamera.Stop();
 					GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPrethodnuSobu");
 				}
 	    }
@@ -443,7 +447,8 @@ public class SlikanjeSaKameru : MonoBehaviour {
 				else if(rez2=="BackDugme")
 				{
 										GameObject.Find("ZvuciSve").SendMessage("PustiZvuk",1);
-				TeksturaKamera.Stop();
+				if(TeksturaKamera!=null)
+					TeksturaKamera.Stop();
 					  GameObject.Find("KontrolaProtokaKrozEkrane").SendMessage("UpaliPrethodnuSobu");
 				}
 				else if(rez2=="HelpDugme")
