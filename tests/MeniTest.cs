@@ -225,10 +225,13 @@ public class MeniTest : HudPomoc, IDisposable
 		Klik("xMiniDugme");
 		Assert.Equal(0, Otvoren(sobe));
 		Assert.Equal(-1, Otvoren(ekrani));
+		SaveGame.control = null;
+		Napravi<SaveGame>("SaveGame").Save();
+		float snimak = Time.realtimeSinceStartup;
 		PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji", 100);
 		Nazad();
 		Assert.True(Application.QuitCalled);
-		Assert.Equal(100 + Time.realtimeSinceStartup, PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji"), 3);
+		Assert.Equal(100 + Time.realtimeSinceStartup - snimak, PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji"), 3); // the snapshot's time is not added again
 		Assert.Empty(Engine.Errors);
 	}
 

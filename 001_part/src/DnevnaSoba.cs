@@ -372,11 +372,11 @@ public class DnevnaSoba : MonoBehaviour
 			{
 				Debug.Log("ugasi igricu");
 				
-				// Adds this session's seconds to the stored total: 100 stored plus 60 running
-				// gives 160. This runs only on the Escape quit path.
+				// Adds this session's seconds not yet added by a snapshot to the stored total: 100
+				// stored plus 60 running gives 160. This runs only on the Escape quit path.
 				float vremeUkupno = PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji",0);
 				
-				vremeUkupno +=Time.realtimeSinceStartup;
+				vremeUkupno +=Time.realtimeSinceStartup-SaveGame.vremeDodato;
 				
 				PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji",vremeUkupno);
 				Application.Quit();

@@ -320,10 +320,10 @@ public class KuhinjaSoba : MonoBehaviour {
 				Debug.Log("ugasi igricu");
 				Debug.Log("ugasi igricu");
 				
-				// The session's real time is added to the stored total before quitting. For
-				// example, 120 s stored plus a 30 s session saves 150.
+				// The session's real time, less what a snapshot added, is added to the stored total
+				// before quitting. For example, 120 s stored plus a 30 s session saves 150.
 				float t= PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji",0);
-				t+= Time.realtimeSinceStartup;
+				t+= Time.realtimeSinceStartup-SaveGame.vremeDodato;
 				
 				PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji", t);
 				PlayerPrefs.Save();

@@ -308,10 +308,10 @@ public class KupatiloSoba : MonoBehaviour
             {
                 Debug.Log("ugasi igricu");
                 Debug.Log("ugasi igricu");
-                // Adds this session's running time to the stored total before quitting. For
-                // example, 120 stored plus 30 s gives 150.
+                // Adds this session's running time, less what a snapshot added, to the stored total
+                // before quitting. For example, 120 stored plus 30 s gives 150.
                 float ukupnoVreme = PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji", 0f);
-                ukupnoVreme += Time.realtimeSinceStartup;
+                ukupnoVreme += Time.realtimeSinceStartup - SaveGame.vremeDodato;
                 PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji", ukupnoVreme);
                 PlayerPrefs.Save();
                 Application.Quit();

@@ -20,8 +20,8 @@ public class SaveGame : MonoBehaviour
 
 	PlayerData loadovani_podaci = new PlayerData();
 
-	// Seconds of this run already added to the stored play time by a snapshot.
-	static float vremeDodato;
+	// Seconds of this run already added to the stored play time by a snapshot; a quit adds only the rest.
+	public static float vremeDodato;
 
 	/// <summary>
 	/// When false, Save writes nothing and leaves the existing file untouched. Load, GetPlayerData

@@ -368,10 +368,10 @@ public class SpavacaSoba : MonoBehaviour {
             {
                 kraj = true;
                 Debug.Log("ugasi igricu");
-                // Adds this session's running time to the stored total. Example: 120 s stored plus
-                // 30 s since startup gives 150 s.
+                // Adds this session's running time, less what a snapshot added, to the stored total.
+                // Example: 120 s stored plus 30 s since startup gives 150 s.
                 float vreme = PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji", 0);
-                vreme = vreme + Time.realtimeSinceStartup;
+                vreme = vreme + Time.realtimeSinceStartup - SaveGame.vremeDodato;
                 PlayerPrefs.SetFloat("ukupnoVremeUApplikaciji", vreme);
                 PlayerPrefs.Save();
                 Application.Quit();
