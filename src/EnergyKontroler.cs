@@ -242,7 +242,7 @@ public class EnergyKontroler : MonoBehaviour {
 	void ProveriEnergijuCistoce () {
 		if (!pranjeAktivno) {
 			Color bojaStroke = strokaMat.color;
-			strokaMat.color = new Color (bojaStroke.r, bojaStroke.g, bojaStroke.b, 1.0f - (float)trenutnaVrednostCistoce*0.02f);
+			strokaMat.color = new Color (bojaStroke.r, bojaStroke.g, bojaStroke.b, 1.0f - trenutnaVrednostCistoce*0.02f);
 		}
 	}
 
@@ -282,7 +282,7 @@ public class EnergyKontroler : MonoBehaviour {
 	/// </summary>
 	void PomeriTraku (ref float prikazano, int energija, DugmeSoba dugme) {
 		if (Mathf.Abs (prikazano - energija) > 0.01f) {
-			prikazano = Mathf.Lerp (prikazano, (float)energija, brzinaLerpa);
+			prikazano = Mathf.Lerp (prikazano, energija, brzinaLerpa);
 			dugme.PodesiProgress (prikazano);
 		}
 	}
