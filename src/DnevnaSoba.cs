@@ -138,10 +138,10 @@ public class DnevnaSoba : MonoBehaviour
 	IEnumerator Trepkaj(int kojiDeo)
 	{
 		// Animator parameters are numbered from 1, so index 0 drives "pulsira1".
-		string oduz = (kojiDeo+1 ).ToString();
-		animatoriDelovi[kojiDeo].SetBool("pulsira"+oduz,true);
+		string redniBroj = (kojiDeo+1 ).ToString();
+		animatoriDelovi[kojiDeo].SetBool("pulsira"+redniBroj,true);
 		yield return new WaitForSeconds(3.0f);
-		animatoriDelovi[kojiDeo].SetBool("pulsira"+oduz,false);
+		animatoriDelovi[kojiDeo].SetBool("pulsira"+redniBroj,false);
 	}
 
 
