@@ -66,7 +66,7 @@ public class JajeSkripta : MonoBehaviour {
 			
 			float vreme=0.5f;
 			tempStorage = new object[2];
-			tempStorage[0] = (GameObject)slomljenJaje;
+			tempStorage[0] = slomljenJaje;
 			tempStorage[1] = vreme;
 			
 			// Sends the broken egg and a 0.5 delay as one array, because SendMessage carries a

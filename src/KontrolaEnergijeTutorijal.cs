@@ -123,7 +123,7 @@ public class KontrolaEnergijeTutorijal : MonoBehaviour {
 			Color bojaStroke = strokaMat.color;
 			// Dirt alpha is 1 - cleanliness*0.02: at 5 it is 0.9, at 20 it is 0.6, and at 50 or
 			// more it is 0 or below.
-			strokaMat.color = new Color (bojaStroke.r, bojaStroke.g, bojaStroke.b, 1.0f - (float)trenutnaVrednostCistoce*0.02f);
+			strokaMat.color = new Color (bojaStroke.r, bojaStroke.g, bojaStroke.b, 1.0f - trenutnaVrednostCistoce*0.02f);
 		}
 		else if (!pranjeAktivno ) {
 			Color bojaStroke = strokaMat.color;
@@ -166,21 +166,21 @@ public class KontrolaEnergijeTutorijal : MonoBehaviour {
 
 		// Each bar moves 10% of the remaining gap per frame and stops updating once within 0.01.
 		if (Mathf.Abs (trenutnaVrednostDnevna - energijaDnevnaSoba) > 0.01f) { //Glatka animacija, Lerpovani
-			trenutnaVrednostDnevna = Mathf.Lerp (trenutnaVrednostDnevna, (float)energijaDnevnaSoba, brzinaLerpa);
+			trenutnaVrednostDnevna = Mathf.Lerp (trenutnaVrednostDnevna, energijaDnevnaSoba, brzinaLerpa);
 			dnevnaDugme.PodesiProgress (trenutnaVrednostDnevna);
 
 
 		}
 		if (Mathf.Abs (trenutnaVrednostKuhinja - energijaKuhinjaSoba) > 0.01f) { //Glatka animacija, Lerpovani
-			trenutnaVrednostKuhinja = Mathf.Lerp (trenutnaVrednostKuhinja, (float)energijaKuhinjaSoba, brzinaLerpa);;
+			trenutnaVrednostKuhinja = Mathf.Lerp (trenutnaVrednostKuhinja, energijaKuhinjaSoba, brzinaLerpa);;
 			kuhinjaDugme.PodesiProgress(trenutnaVrednostKuhinja);
 		}
 		if (Mathf.Abs (trenutnaVrednostKupatilo - energijaKupatiloSoba) > 0.01f) { //Glatka animacija, Lerpovani
-			trenutnaVrednostKupatilo = Mathf.Lerp (trenutnaVrednostKupatilo, (float)energijaKupatiloSoba, brzinaLerpa);;
+			trenutnaVrednostKupatilo = Mathf.Lerp (trenutnaVrednostKupatilo, energijaKupatiloSoba, brzinaLerpa);;
 			kupatiloDugme.PodesiProgress(trenutnaVrednostKupatilo);
 		}
 		if (Mathf.Abs (trenutnaVrednostSpavaca - energijaSpavacaSoba) > 0.01f) { //Glatka animacija, Lerpovani
-			trenutnaVrednostSpavaca = Mathf.Lerp (trenutnaVrednostSpavaca, (float)energijaSpavacaSoba, brzinaLerpa);;
+			trenutnaVrednostSpavaca = Mathf.Lerp (trenutnaVrednostSpavaca, energijaSpavacaSoba, brzinaLerpa);;
 			spavacaDugme.PodesiProgress(trenutnaVrednostSpavaca);
 		}
 
