@@ -240,14 +240,14 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		}
 	}
 	
-	private float vremeTrajanjaMazenja;
+	private float vremePocetkaGolicanja;
 	/// <summary>
 	/// The start time is saved so ZavrshioGolicanje can tell a long tickle from a short one.
 	/// </summary>
 	public void PoceoGolicanje(){
 		GameObject.Find("ZvuciSve").SendMessage("PustiZvuk", 24);
 		StopCoroutine("Cekaj");
-		vremeTrajanjaMazenja = Time.time;
+		vremePocetkaGolicanja = Time.time;
 		StartCoroutine("PocetakGolicanja");
 	}
 	
@@ -257,7 +257,7 @@ public class KontrolaAnimacijaAvatara : MonoBehaviour {
 		StopCoroutine("PocetakGolicanja");
 		// Tickling longer than 8 seconds ends with animation 23; a shorter tickle goes straight
 		// back to idle.
-		if(Time.time - vremeTrajanjaMazenja > 8){
+		if(Time.time - vremePocetkaGolicanja > 8){
 			PustiAnimacijuBre(23);
 		}else{
 			PustiIdle("zavrsioGolicanje");
