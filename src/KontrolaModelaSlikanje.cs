@@ -173,19 +173,19 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 				
 				AvatarDete.localScale = new Vector3(sLocalDeljenje, sLocalDeljenje, sLocalDeljenje);
 				
-				Vector3 pozicijaSveTouch = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.395303f));
-				Vector3 pozicijaSveTouchDrugi = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y, 0.395303f));
+				Vector3 trenutnaPozicijaPrvi = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.395303f));
+				Vector3 trenutnaPozicijaDrugi = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y, 0.395303f));
 				
-				Avatar.position = PocetnaPozicijaAvatara + (pozicijaSveTouch - PozicijaPrviTouch);
+				Avatar.position = PocetnaPozicijaAvatara + (trenutnaPozicijaPrvi - PozicijaPrviTouch);
 				
-				float duzina = pozicijaSveTouchDrugi.x - pozicijaSveTouch.x;
-				float visina = pozicijaSveTouchDrugi.y - pozicijaSveTouch.y;
+				float duzina = trenutnaPozicijaDrugi.x - trenutnaPozicijaPrvi.x;
+				float visina = trenutnaPozicijaDrugi.y - trenutnaPozicijaPrvi.y;
 				
-				float znak = Mathf.Atan2(visina,duzina) * 180f / Mathf.PI;
+				float trenutniUgao = Mathf.Atan2(visina,duzina) * 180f / Mathf.PI;
 				
 				// The change in angle of the line between the fingers turns the pet about its x axis
 				// from the rotation it had when the second finger went down.
-				Avatar.rotation = PocetnaRotacija * Quaternion.Euler(znak - (PocetniUgao), 0f, 0f);
+				Avatar.rotation = PocetnaRotacija * Quaternion.Euler(trenutniUgao - (PocetniUgao), 0f, 0f);
 			}
 		}
 	}
