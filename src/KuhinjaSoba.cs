@@ -399,12 +399,12 @@ public class KuhinjaSoba : MonoBehaviour {
 			}
 			// Only x and y are compared, so the depth of the mouth and the pointer does not affect
 			// the distance.
-			Vector2 uta=new Vector2(pozicijaUsta.position.x,pozicijaUsta.position.y);
+			Vector2 usta=new Vector2(pozicijaUsta.position.x,pozicijaUsta.position.y);
 			Vector3 mis3d= HudCamera.ScreenToWorldPoint(Input.mousePosition);
 			Vector2 mis= new Vector2(mis3d.x,mis3d.y);
-			float xrazdaljina=(mis.x-uta.x);
-			float yrazdaljina=(mis.y-uta.y);
-			razdaljinaOdUsta=Vector2.Distance(uta,mis);
+			float xrazdaljina=(mis.x-usta.x);
+			float yrazdaljina=(mis.y-usta.y);
+			razdaljinaOdUsta=Vector2.Distance(usta,mis);
 			
 			// The pointer's offset from the mouth steers the head blend parameters. The horizontal
 			// sign is flipped. Food 0.75 units right of the mouth gives -0.5 horizontally.
