@@ -75,11 +75,11 @@ public class KrajEkranbubble : MonoBehaviour
 			StartCoroutine("PustiReklame");
 		}
 
-		int i = PlayerPrefs.GetInt("LastScore");
-		int j = PlayerPrefs.GetInt("BestScore");
+		int poslednjiRezultat = PlayerPrefs.GetInt("LastScore");
+		int najboljiRezultat = PlayerPrefs.GetInt("BestScore");
 
-		lastScore.text = i.ToString();
-		bestScore.text = j.ToString();
+		lastScore.text = poslednjiRezultat.ToString();
+		bestScore.text = najboljiRezultat.ToString();
 	}
 
 	IEnumerator PustiReklame()
