@@ -69,8 +69,7 @@ public class KuhinjaSoba : MonoBehaviour {
 	{
 		ProveriTanjire();
 		InvokeRepeating("ProveriMisli",3,10);
-		int a=1;
-		GameObject.Find("DugmiciEnergije").SendMessage("UpaljenaSoba",a);
+		GameObject.Find("DugmiciEnergije").SendMessage("UpaljenaSoba",1);
 		
 		// The avatar is moved back to the kitchen pose position each time the room opens.
 		ceoAvatar.localPosition= new Vector3(-0.015f,0.007f,-0.1335f);
