@@ -412,7 +412,7 @@ public class KupatiloSoba : MonoBehaviour
                     GameObject.Find("ZvuciSve").SendMessage("PrekiniPaPustiZvuk", 32);
                     Invoke("MozeOpetZvukSapun", 0.1f);
                 }
-                GameObject pena = Instantiate(penaPrefab, new Vector3(sapunTransform.position.x, sapunTransform.position.y, sapunTransform.position.z + UnityEngine.Random.Range(0.014f, 0.03f)), rotacija) as GameObject;
+                GameObject pena = Instantiate(penaPrefab, new Vector3(sapunTransform.position.x, sapunTransform.position.y, sapunTransform.position.z + UnityEngine.Random.Range(0.014f, 0.03f)), rotacija);
                 pena.transform.parent = drzacPene;
                 float velicina = UnityEngine.Random.Range(0.016f, 0.02f);
                 pena.transform.localScale = new Vector3(velicina, velicina, velicina);
