@@ -115,10 +115,9 @@ public class KuglaIspaljivanje : MonoBehaviour
 		if(kreceSe)
 		{
 	
-	// 0.0174532924 converts degrees to radians. At speed 17 and 60 degrees the ball moves 8.5
-	// units/s sideways and about 14.7 up.
-	transform.Translate(Vector3.right*smer*speed*Mathf.Cos(0.0174532924f*ugao) *Time.deltaTime);
-			transform.Translate(Vector3.up*speed*Mathf.Sin(0.0174532924f*ugao) *Time.deltaTime);
+	// At speed 17 and 60 degrees the ball moves 8.5 units/s sideways and about 14.7 up.
+	transform.Translate(Vector3.right*smer*speed*Mathf.Cos(Mathf.Deg2Rad*ugao) *Time.deltaTime);
+			transform.Translate(Vector3.up*speed*Mathf.Sin(Mathf.Deg2Rad*ugao) *Time.deltaTime);
 		}
 
 
