@@ -397,18 +397,18 @@ public class ShareSlikeEkran : MonoBehaviour
 		Color[] pixelsIzStruje=screen.GetPixels();
 		Color[] pixelsIzPred=predefinisana.GetPixels();
 		Color gasenje=new Color(0.3f,0.3f,0.3f,1f);
-		for(int x=0;x<predefinisana.height;x++){
+		for(int y=0;y<predefinisana.height;y++){
 			for(int q=0;q<predefinisana.width;q++){
 				// Overlay pixels with alpha below 1 brighten the photo pixel by 0.3 per channel;
 				// opaque ones replace it.
-				if(pixelsIzPred[q+x*predefinisana.width].a<1){
+				if(pixelsIzPred[q+y*predefinisana.width].a<1){
 					// The index assumes the overlay fits inside a Screen-sized photo; a larger
 					// overlay or smaller photo overruns pixelsIzStruje.
-					pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+x)]=gasenje+pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+x)];
+					pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+y)]=gasenje+pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+y)];
 				}
 				else 
 				{
-					pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+x)]=pixelsIzPred[q+x*predefinisana.width];
+					pixelsIzStruje[gotovaSlika.width/2-predefinisana.width/2+xCoord+q+gotovaSlika.width*(gotovaSlika.height/2-predefinisana.height/2+yCoordPode+y)]=pixelsIzPred[q+y*predefinisana.width];
 				}
 			}
 		}
