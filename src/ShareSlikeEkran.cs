@@ -193,7 +193,7 @@ public class ShareSlikeEkran : MonoBehaviour
 	/// </summary>
 	private void PomeriDesno()
 	{
-		int najvece=trenutnoPrikazan;
+		int sledece=trenutnoPrikazan;
 		string putanja=string.Empty;
 		bool nasao=false;
 		for(int q=trenutnoPrikazan+1;!nasao && q<brojka+1;q++)
@@ -202,13 +202,13 @@ public class ShareSlikeEkran : MonoBehaviour
 			if(File.Exists(imeFajla))
 			{
 				nasao=true;
-				najvece=q;
+				sledece=q;
 				putanja=imeFajla;
 			}
 		}
 		if(nasao)
 		{
-			trenutnoPrikazan=najvece;
+			trenutnoPrikazan=sledece;
 			PromeniMaterijal(putanja,!prikazanPrimarni);
 		}
 		else 
