@@ -18,11 +18,11 @@ public class SatSkripta : MonoBehaviour
 	{
 		System.DateTime trenutno = System.DateTime.Now; 
 
-		float sekundePom = (float)trenutno.Second;
+		float sekundePom = trenutno.Second;
 
-		float minutiPom = (float)trenutno.Minute;
+		float minutiPom = trenutno.Minute;
 
-		float satiPom = (float)trenutno.Hour;
+		float satiPom = trenutno.Hour;
 
 		// Twelve-hour dial.
 		satiPom = satiPom % 12;

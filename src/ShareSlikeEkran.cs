@@ -111,14 +111,14 @@ public class ShareSlikeEkran : MonoBehaviour
 		{
 			Debug.Log("postavlja na primarni: "+putanjaNew);
 			slika.transform.localScale=new Vector3(6*odnos,6,0.1f);
-			matGlavni.mainTexture=tex as Texture;
+			matGlavni.mainTexture=tex;
 
 		}
 		else 
 		{
 			Debug.Log("postavlja na sekundardni: "+putanjaNew);
 			slika2.transform.localScale=new Vector3(6*odnos,6,0.1f);
-			matGlavni2.mainTexture=tex as Texture;
+			matGlavni2.mainTexture=tex;
 		}
 		Resources.UnloadUnusedAssets();
 	}
