@@ -94,8 +94,8 @@ public class SpavacaSoba : MonoBehaviour {
             }
 
         }
-        int x = 3;
-        GameObject.Find("DugmiciEnergije").SendMessage("UpaljenaSoba", x);
+        int spavaca = 3;
+        GameObject.Find("DugmiciEnergije").SendMessage("UpaljenaSoba", spavaca);
         // Places the avatar at the same spot every time the room opens.
         ceoAvatar.localPosition = new Vector3(-0.0044f, 0.0099f, -0.1379f);
         AktivnoDugmeZaSobu.SetActive(true);
