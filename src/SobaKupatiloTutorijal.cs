@@ -161,8 +161,7 @@ public class SobaKupatiloTutorijal : MonoBehaviour {
 		}
 
 		if (PoceoSapun) {
-			Vector3 novaPoz = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.22f));
-			sapunTransform.position = novaPoz;
+			sapunTransform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.22f));
 			Quaternion uglovi;
 			if(sapunTransform.localPosition.x < 0.008f && sapunTransform.localPosition.x > -0.008f){
 				uglovi = Quaternion.Euler(0, 0, 0);

@@ -441,9 +441,7 @@ public class SpavacaSoba : MonoBehaviour {
         // Only objects whose name contains "Dugme" get the "Kliknuo" press animation.
         if (ime.Contains("Dugme"))
         {
-            Animator anim = GameObject.Find(ime).GetComponent<Animator>();
-
-            if (anim != null)
+            if (GameObject.Find(ime).GetComponent<Animator>() != null)
             {
                 GameObject.Find(ime).GetComponent<Animator>().SetBool("Kliknuo", pritisnuto);
             }
