@@ -162,7 +162,7 @@ public class slusanjeIsmaranje : MonoBehaviour
     IEnumerator ProverioSlushanjeIenum(bool cuo)
     {
 
-        if (cuo) //[abc0] Slusanje uspesno
+        if (cuo) //Slusanje uspesno
         {
             
             kontrolaAnimacija.ZaustaviCekanjeSlusanje();
@@ -177,7 +177,7 @@ public class slusanjeIsmaranje : MonoBehaviour
 
             MikrofonSkripta.Snimaj();
         }
-        else //[abc0] Neuspesno slusanje
+        else //Neuspesno slusanje
         {
             this.gameObject.SetActive(false);
         }
