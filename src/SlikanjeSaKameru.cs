@@ -152,17 +152,17 @@ public class SlikanjeSaKameru : MonoBehaviour {
 		if(TeksturaKamera.videoRotationAngle==90||TeksturaKamera.videoRotationAngle==270)
 		{
 			rotiranaSlika=true;
-			odnosKamere=((float)TeksturaKamera.width/(float)TeksturaKamera.height);
+			odnosKamere=((float)TeksturaKamera.width/TeksturaKamera.height);
 		}
 		else
 		{
 			rotiranaSlika=false;
-			odnosKamere=((float)TeksturaKamera.height/((float)TeksturaKamera.width));
+			odnosKamere=((float)TeksturaKamera.height/TeksturaKamera.width);
 
 		}
 
 		// A portrait 1080x1920 screen gives 1920/1080 = 1.78.
-		float odnosEkrana=(float)Screen.height/(float)Screen.width;
+		float odnosEkrana=(float)Screen.height/Screen.width;
 
 		Debug.Log(" odnosEkrana "+ odnosEkrana);
 		Debug.Log(" odnosKamere "+ odnosKamere);
@@ -349,7 +349,7 @@ public class SlikanjeSaKameru : MonoBehaviour {
 				tex.LoadImage(fileData);
 			int sirina=tex.width;
 			int visina=tex.height;
-			float odnos=(float)sirina/(float)visina;
+			float odnos=(float)sirina/visina;
 			// The preview keeps the photo's aspect at a height of 10. For 1080x1920 the scale is
 			// 5.625 x 10.
 			finalnaSlikaGame.transform.localScale=new Vector3(10*odnos,10,0.1f);

@@ -119,8 +119,8 @@ public class SviranjeSoba : MonoBehaviour {
 
 		// The piano is scaled against a 9:16 portrait. 1080x1920 gives 1.0; 1080x2340 gives
 		// 0.4615/0.5625 = 0.82.
-		float pomocna=(float)sirina/(float)visina;
-		float pomocna1=9f/(float)16;
+		float pomocna=sirina/visina;
+		float pomocna1=9f/16;
 		
 		float pomocna2=pomocna/pomocna1;
 
