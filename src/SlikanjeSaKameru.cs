@@ -196,11 +196,9 @@ public class SlikanjeSaKameru : MonoBehaviour {
 		{
 			//kacim po X
 				Debug.Log(" odnosEkrana<odnosKamere XFIX");
-			float pomX2=6.7f;
-
 			// This axis is derived from the screen's aspect: 1080x1920 gives 6.7*1920/1080 =
 			// 11.91.
-			pomX=pomX2*Screen.height/Screen.width;
+			pomX=6.7f*Screen.height/Screen.width;
 			if(rotiranaSlika)
 			{
 				

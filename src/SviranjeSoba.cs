@@ -195,10 +195,9 @@ public class SviranjeSoba : MonoBehaviour {
                     if (rez.Contains("Nota"))
                     {
                         // get some info on the note
-                        string note = rez;
                         // Key names are "Nota" followed by the number, for example "Nota7" gives
                         // 7. Parse throws if the rest is not a number.
-                        int ton = System.Int32.Parse(note.Substring(4));
+                        int ton = System.Int32.Parse(rez.Substring(4));
                         pomNote[fingerId] = ton;
                         // play sound and animate
                         PustiNotu(ton);
@@ -227,8 +226,7 @@ public class SviranjeSoba : MonoBehaviour {
                     if (rez.Contains("Nota"))
                     {
                         // get some info on the note
-                        string note = rez;
-                        int ton = System.Int32.Parse(note.Substring(4));
+                        int ton = System.Int32.Parse(rez.Substring(4));
                          
 
                         // don't retrigger because note is already active
