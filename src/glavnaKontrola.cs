@@ -525,7 +525,7 @@ public class glavnaKontrola : MonoBehaviour {
 
                     if (rezultat.Contains("Zombi"))
                     {
-                        string nazivZombija3 = rezultat;
+                        string nazivZombija = rezultat;
                         // Assumes names like "ZombiObican5": eleven prefix characters then the
                         // child index in holderZombija.
                         rezultat = rezultat.Substring(11);
@@ -534,9 +534,9 @@ public class glavnaKontrola : MonoBehaviour {
 
                         //odradi efekte za klik na zombija
 
-                        holderZombija.GetChild(broj).GetComponent<kretanjeZombija>().KlikNaZombija(nazivZombija3);
+                        holderZombija.GetChild(broj).GetComponent<kretanjeZombija>().KlikNaZombija(nazivZombija);
 
-                        PodesiBrojUbisva(nazivZombija3);
+                        PodesiBrojUbisva(nazivZombija);
 
 
 
