@@ -119,8 +119,8 @@ public class SviranjeSoba : MonoBehaviour {
 
 		// The piano is scaled against a 9:16 portrait. 1080x1920 gives 1.0; 1080x2340 gives
 		// 0.4615/0.5625 = 0.82.
-		float pomocna=(float)sirina/(float)visina;
-		float pomocna1=9f/(float)16;
+		float pomocna=sirina/visina;
+		float pomocna1=9f/16;
 		
 		float pomocna2=pomocna/pomocna1;
 
@@ -195,10 +195,9 @@ public class SviranjeSoba : MonoBehaviour {
                     if (rez.Contains("Nota"))
                     {
                         // get some info on the note
-                        string note = rez;
                         // Key names are "Nota" followed by the number, for example "Nota7" gives
                         // 7. Parse throws if the rest is not a number.
-                        int ton = System.Int32.Parse(note.Substring(4));
+                        int ton = System.Int32.Parse(rez.Substring(4));
                         pomNote[fingerId] = ton;
                         // play sound and animate
                         PustiNotu(ton);
@@ -227,8 +226,7 @@ public class SviranjeSoba : MonoBehaviour {
                     if (rez.Contains("Nota"))
                     {
                         // get some info on the note
-                        string note = rez;
-                        int ton = System.Int32.Parse(note.Substring(4));
+                        int ton = System.Int32.Parse(rez.Substring(4));
                          
 
                         // don't retrigger because note is already active
