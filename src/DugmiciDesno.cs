@@ -5,8 +5,8 @@ public class DugmiciDesno : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Pins this object's x to the right screen edge in HUD camera world space.
-		float ekranSirina_world = HUDCamera.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;
+		float x_desnaIvica = HUDCamera.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;
 
-		transform.position = new Vector3(ekranSirina_world,transform.position.y,transform.position.z);
+		transform.position = new Vector3(x_desnaIvica,transform.position.y,transform.position.z);
 	}
 }

@@ -5,9 +5,9 @@ public class DugmiciLevo : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Pins this object's x to the left screen edge in HUD camera world space.
-		float ekranSirina_world = HUDCamera.ScreenToWorldPoint(new Vector3(0,0,0)).x;
+		float x_levaIvica = HUDCamera.ScreenToWorldPoint(new Vector3(0,0,0)).x;
 		
-		transform.position = new Vector3(ekranSirina_world,transform.position.y,transform.position.z);
+		transform.position = new Vector3(x_levaIvica,transform.position.y,transform.position.z);
 	}
 	
 
