@@ -16,13 +16,13 @@ public class DugmiciSredina : MonoBehaviour {
 
 		// Four buttons at equal thirds between the inset edges, e.g. a screen from -5 to 5 gives x
 		// -4.42, -1.95, 0.53, 3.
-		float centar = (x_desnaIvica - x_levaIvica) / 3;
+		float trecina = (x_desnaIvica - x_levaIvica) / 3;
 
 		dugmiciEnergija[0].position = new Vector3(x_levaIvica, dugmiciEnergija[0].position.y,dugmiciEnergija[0].position.z);
 
-		dugmiciEnergija[1].position = new Vector3(x_levaIvica + centar, dugmiciEnergija[1].position.y,dugmiciEnergija[1].position.z);
+		dugmiciEnergija[1].position = new Vector3(x_levaIvica + trecina, dugmiciEnergija[1].position.y,dugmiciEnergija[1].position.z);
 
-		dugmiciEnergija[2].position = new Vector3(x_desnaIvica - centar, dugmiciEnergija[2].position.y,dugmiciEnergija[2].position.z);
+		dugmiciEnergija[2].position = new Vector3(x_desnaIvica - trecina, dugmiciEnergija[2].position.y,dugmiciEnergija[2].position.z);
 
 		dugmiciEnergija[3].position = new Vector3(x_desnaIvica, dugmiciEnergija[3].position.y,dugmiciEnergija[3].position.z);
 	}
