@@ -13,9 +13,9 @@ public class DestroyEffect : MonoBehaviour
     {
 
         // Each effect removes itself 0.25 seconds after it starts.
-        StartCoroutine(loadlevel(.25f));
+        StartCoroutine(UnistiPosle(.25f));
     }
-    IEnumerator loadlevel(float waitTime)
+    IEnumerator UnistiPosle(float waitTime)
     {
 
         yield return new WaitForSeconds(waitTime);
