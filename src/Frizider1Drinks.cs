@@ -315,7 +315,7 @@ void OnEnable () {
 	
 	private void InstancirajHranu(int kojaHrana){
 		
-		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity)as GameObject;
+		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		hrana.transform.parent=holderZaKupljenuHranu;
 		// The new item becomes the holder's first child, and its transform is sent to the holder's

@@ -310,7 +310,7 @@ public class Frizider2FastFood : MonoBehaviour {
 	
 	private void InstancirajHranu(int kojaHrana){
 		
-		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity)as GameObject;
+		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		hrana.transform.parent=holderZaKupljenuHranu;
 		// The new item becomes the holder's first child. DodataHrana is sent here without an

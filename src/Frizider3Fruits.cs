@@ -320,7 +320,7 @@ public class Frizider3Fruits : MonoBehaviour {
 	
 	private void InstancirajHranu(int kojaHrana){
 		
-		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity)as GameObject;
+		GameObject hrana =Instantiate(hraneKojePadaju[kojaHrana], hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		hrana.transform.parent=holderZaKupljenuHranu;
 		// The new fruit becomes the holder's first child and is remembered in prosli before the

@@ -273,7 +273,7 @@ public class Frizider4Meals : MonoBehaviour {
 		
 		
 		
-		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity) as GameObject;
+		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		
 		

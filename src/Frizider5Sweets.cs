@@ -237,7 +237,7 @@ public class Frizider5Sweets : MonoBehaviour {
 		
 		
 		
-		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity) as GameObject;
+		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		
 		

@@ -240,7 +240,7 @@ public class Frizider6Veggies : MonoBehaviour {
 
 
 
-		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity) as GameObject;
+		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 
 
 

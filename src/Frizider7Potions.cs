@@ -178,7 +178,7 @@ public class Frizider7Potions : MonoBehaviour {
 		
 		
 		
-		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity) as GameObject;
+		var HranaZaKupiti= Instantiate( hraneKojePadaju[kojaHrana],hraneZaPozicije[kojaHrana].position,Quaternion.identity);
 		
 		
 		

@@ -13,7 +13,7 @@ public class PromenaJezika : MonoBehaviour {
 		{
 			// The child is created only once, even if Start runs on a kept object.
 			if(this.transform.childCount == 0) {
-				GameObject ovde =(GameObject)Instantiate(promena);
+				GameObject ovde =Instantiate(promena);
 				ovde.transform.parent = this.transform;
 			}
 		}else {

@@ -186,7 +186,7 @@ public class SobaKupatiloTutorijal : MonoBehaviour {
 				}
 				// Each clone is parented to drzacPene, whose child count must reach zero before
 				// rinsing counts as finished.
-				GameObject pomPena = Instantiate(penaPrefab, new Vector3(sapunTransform.position.x,sapunTransform.position.y,sapunTransform.position.z + Random.Range(0.025f, 0.03f)), uglovi) as GameObject;
+				GameObject pomPena = Instantiate(penaPrefab, new Vector3(sapunTransform.position.x,sapunTransform.position.y,sapunTransform.position.z + Random.Range(0.025f, 0.03f)), uglovi);
 				pomPena.transform.parent = drzacPene;
 				float random = Random.Range(0.016f, 0.02f);
 				pomPena.transform.localScale = new Vector3(random, random, random);

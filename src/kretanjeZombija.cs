@@ -318,13 +318,13 @@ public class kretanjeZombija : MonoBehaviour {
             if (arg.Contains("ZombiObican"))
             {
                 GameObject go;
-                go = Instantiate(fleka1) as GameObject;
+                go = Instantiate(fleka1);
                 go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             }
             else if (arg.Contains("ZombiCikCak"))
             {
                 GameObject go;
-                go = Instantiate(fleka2) as GameObject;
+                go = Instantiate(fleka2);
                 go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             }
             else if (arg.Contains("ZombiPropus") && flekaPropusti)
@@ -332,13 +332,13 @@ public class kretanjeZombija : MonoBehaviour {
                 // Only one stain is spawned per Propusti zombie, even across many taps.
                 flekaPropusti = false;
                 GameObject go;
-                go = Instantiate(fleka3) as GameObject;
+                go = Instantiate(fleka3);
                 go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             }
             else if (arg.Contains("ZombiUbrzav"))
             {
                 GameObject go;
-                go = Instantiate(fleka4) as GameObject;
+                go = Instantiate(fleka4);
                 go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             }
             else if (arg.Contains("ZombiDuploJ"))
@@ -346,7 +346,7 @@ public class kretanjeZombija : MonoBehaviour {
                 if (flekaDuploJaci)
                 {
                     GameObject go;
-                    go = Instantiate(fleka5) as GameObject;
+                    go = Instantiate(fleka5);
                     go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                 }
                 
@@ -355,7 +355,7 @@ public class kretanjeZombija : MonoBehaviour {
         else
         {
             GameObject go;
-            go = Instantiate(Zvezdice) as GameObject;
+            go = Instantiate(Zvezdice);
             go.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
         }
        
