@@ -8,7 +8,7 @@ public class PodesiRam : MonoBehaviour {
     private float odnos;
 	
     void Start () {
-		odnos = (float)Screen.height/(float)Screen.width;
+		odnos = (float)Screen.height/Screen.width;
 
 		// The frame sides move inward as the height-to-width ratio grows; at ratio 1.5 they sit at
 		// about 1.64.

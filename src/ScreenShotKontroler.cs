@@ -75,7 +75,7 @@ public class ScreenShotKontroler : MonoBehaviour {
 			int sirina = tex.width;
 			int visina = tex.height;
 			// The aspect ratio keeps the preview height at 6 and scales the width to match.
-			float odnos = (float)sirina/(float)visina;
+			float odnos = (float)sirina/visina;
 				Debug.Log ("odnos : "+odnos);
 			slika.transform.localScale = new Vector3(6*odnos,6,0.1f);
 			SlikanaSlika1.mainTexture = tex;

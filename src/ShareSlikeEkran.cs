@@ -106,7 +106,7 @@ public class ShareSlikeEkran : MonoBehaviour
 		tex.LoadImage(fileData);
 		int LoadedTextureWidth = tex.width;
 		int LoadedTextureheight = tex.height;
-		float odnos=(float)LoadedTextureWidth/(float)LoadedTextureheight;
+		float odnos=(float)LoadedTextureWidth/LoadedTextureheight;
 		if(primarni==true)
 		{
 			Debug.Log("postavlja na primarni: "+putanjaNew);
@@ -365,7 +365,7 @@ public class ShareSlikeEkran : MonoBehaviour
 	{
 		Debug.Log("Sirina ekrana je: "+novaSirina);
 		//koliko moram da promenim prvo
-		float odnos=(float)predefinisanaTekstura.height/(float)predefinisanaTekstura.width;
+		float odnos=(float)predefinisanaTekstura.height/predefinisanaTekstura.width;
 		float novaVisina=odnos*novaSirina;
 
 		if(predefinisanaTekstura.width!=novaSirina)
