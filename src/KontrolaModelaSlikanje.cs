@@ -81,7 +81,7 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 		{
 			if(Input.GetTouch(i).phase == TouchPhase.Began)
 			{
-				if(!SlikanjeSaKameru.klinkuoNaDugme){
+				if(!SlikanjeSaKameru.kliknuoNaDugme){
 					
 					if (i == 0)
 					{
@@ -152,12 +152,12 @@ public class KontrolaModelaSlikanje : MonoBehaviour {
 		
 		if(JedanDole && poceoPomeranje) // pomeranje po x i y
 		{
-			if(!SlikanjeSaKameru.klinkuoNaDugme){
+			if(!SlikanjeSaKameru.kliknuoNaDugme){
 				Avatar.position = PocetnaPozicijaAvatara + (Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.395303f)) - PozicijaPrviTouch);
 			}
 		}
 		else if(DvaDole){ // pomeranje + rotacija + scale
-			if(!SlikanjeSaKameru.klinkuoNaDugme){
+			if(!SlikanjeSaKameru.kliknuoNaDugme){
 			
 				float trenutnoRast = Vector3.Distance(Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.395303f)), Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y, 0.395303f)));
 				

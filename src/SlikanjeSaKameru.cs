@@ -11,7 +11,7 @@ using System;
 /// </summary>
 public class SlikanjeSaKameru : MonoBehaviour {
 
-	public static bool klinkuoNaDugme=false;
+	public static bool kliknuoNaDugme=false;
 	private string rez = string.Empty; 
 
 	public GameObject Tutorijal;
@@ -409,13 +409,13 @@ public class SlikanjeSaKameru : MonoBehaviour {
 
 			if(rez!=string.Empty)
 			{
-				klinkuoNaDugme=true;
+				kliknuoNaDugme=true;
 			}
 				
 		}
 		else if(Input.GetMouseButtonUp(0))
 		{
-			klinkuoNaDugme=false;
+			kliknuoNaDugme=false;
 			string rez2=RaycastFunct2DCamera(Input.mousePosition);
 			AnimateButton(rez,false);
 			if(rez==rez2)

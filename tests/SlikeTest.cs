@@ -21,7 +21,7 @@ public class SlikeTest : Pomoc
 	/// The HUD camera looks at x = 100, the main camera at the 3D rooms around 0. Every hint is already seen, so no think bubble comes.</summary>
 	void Scena()
 	{
-		Komunikacija.Chartboost = KontrolaProtokaKrozEkrane.izIgrica = SlikanjeSaKameru.klinkuoNaDugme = KamcordKontrola.snimaSe = false;
+		Komunikacija.Chartboost = KontrolaProtokaKrozEkrane.izIgrica = SlikanjeSaKameru.kliknuoNaDugme = KamcordKontrola.snimaSe = false;
 		EnergyKontroler.kakiMuSe = EnergyKontroler.gladanJe = EnergyKontroler.umoranJe = false;
 		foreach (var h in new[] { "UsaoMiniGames", "UsaoKlavir", "UsaoKasetofon" }) PlayerPrefs.SetString(h, "aaa");
 		WebCamTexture.devices = new[] { new WebCamDevice("Back", false), new WebCamDevice("Front", true) };
